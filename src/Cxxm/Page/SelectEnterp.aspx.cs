@@ -1,0 +1,102 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using MQCN.Web.Help;
+
+namespace EntPerson.Cxxm.Page
+{
+	/// <summary>
+	/// SelectEnterp 的摘要说明。
+	/// </summary>
+	public class SelectEnterp : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.Button Btn_Cancel;
+		protected System.Web.UI.WebControls.Button Btn_Save;
+		protected System.Web.UI.WebControls.DropDownList DDL_Qyfl;
+		protected System.Web.UI.HtmlControls.HtmlForm Form1;
+		protected System.Web.UI.WebControls.ImageButton ImgBtn_Search;
+		protected SkySword.Web.UI.PowerDataGrid PDGrd_Enterp;
+		protected System.Web.UI.WebControls.PlaceHolder PH_Search;
+		protected System.Web.UI.WebControls.TextBox TB_detail_add;
+		protected System.Web.UI.WebControls.TextBox TB_enterp_nam;
+		protected System.Web.UI.WebControls.TextBox TB_Enterprise_ID;
+
+		private void Btn_Cancel_Click(object sender, System.EventArgs e)
+		{
+			Response.Write("<script>window.close();</script>");
+		}
+
+		private void Btn_Save_Click(object sender, System.EventArgs e)
+		{
+			String SQL = "<script>";
+			switch( SparkFunction2.CheckNullToEmpty( Request.QueryString["QyType"] ) )
+			{
+				case "FJQY":
+					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					break;
+				case "SZQY":
+					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					break;
+				case "JLQY":
+					SQL += "opener.document.Form_Cxxm_Detail.TEXTBOX_jldwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					break;
+				case "KCQY":
+					SQL += "opener.document.Form_Cxxm_Detail.TB_kcdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.TB_kcdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					break;
+				case "SJQY":
+					SQL += "opener.document.Form_Cxxm_Detail.TB_sjdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.TB_sjdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					break;
+			}
+			SQL += "window.close();</script>";
+			Response.Write(SQL);
+		}
+
+		private void ImgBtn_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
+		{
+			String SQL = String.Empty;
+			String QyType = SparkFunction2.CheckNullToEmpty( Request.QueryString["QyType"] );
+			if ( QyType == "SGQY" ) SQL = "SELECT * FROM qyjbqkb WHERE (QyType = 'FJQY' OR QyType = 'SZQY') AND issue_bz = 1";
+			else SQL = "SELECT * FROM qyjbqkb WHERE QyType = '" + ( QyType == null ? String.Empty : QyType.Replace( "'", "''" ) ) + "' AND issue_bz = 1";
+
+			SQL += SparkFunction2.GetSearchClause( PH_Search );
+			SparkFunction2.BindPowerDataGrid( System.Configuration.ConfigurationSettings.AppSettings["ConnSCIC"], SQL, PDGrd_Enterp );
+		}
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if ( !IsPostBack ) 
+			{
+				DBOperator DBCXXM = DBOperatorFactory.GetDBOperator( System.Configuration.ConfigurationSettings.AppSettings["ConnSCIC"] );
+				DBCXXM.Open();
+				SparkFunction2.LoadDropDownListItems( PH_Search, DBCXXM );
+				ImgBtn_Search_Click(null,null);
+			}
+		}
+
+		#region Web Form 设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			Btn_Save.Click += new System.EventHandler(this.Btn_Save_Click);
+			Btn_Cancel.Click += new System.EventHandler(this.Btn_Cancel_Click);
+			ImgBtn_Search.Click += new System.Web.UI.ImageClickEventHandler(this.ImgBtn_Search_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using CrystalDecisions.CrystalReports.Engine;
+
+using DBHandler;
+using MQCN.Web.Help;
+
+namespace EntPerson.Cxxm.Page
+{
+	public partial class Sgxkz_Print : System.Web.UI.Page
+	{
+		protected CrystalDecisions.Web.CrystalReportViewer SgxkzRpt;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}		
+		#endregion
+	}
+}
