@@ -522,18 +522,15 @@ namespace EntPerson
 			switch (objQyAndRyUser.QyType)
 			{
 				case("FJQY"):
-					// issue_bz = 0 is combined with the condition after it using AND, and the
-					// project-membership test follows after OR. Keep the parentheses exactly as
-					// written when editing, since regrouping them changes which rows are counted.
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and(penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("SZQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and(penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("JLQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where jldwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where jldwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("KCQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where kcdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where kcdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("SJQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sjdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 0 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sjdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				default:
 					return "select count(distinct(xzcfqkb.penalty_id)) as Number from  xzcfqkb where 1= 2";
 			}
@@ -543,15 +540,15 @@ namespace EntPerson
 			switch (objQyAndRyUser.QyType)
 			{
 				case("FJQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("SZQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sgdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("JLQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where jldwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where jldwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("KCQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where kcdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where kcdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				case("SJQY"):
-					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sjdwid = '"+EscapeSql(Enterprise_id)+"')";
+					return "select count(distinct(xzcfqkb.penalty_id)) as Number from penalty_enterp,xzcfqkb where xzcfqkb.issue_bz = 1 and ((penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '"+EscapeSql(this.Enterprise_id)+"') or itm_number in(select itm_number from cxxmjbqkb where sjdwid = '"+EscapeSql(Enterprise_id)+"'))";
 				default:
 					return "select count(distinct(xzcfqkb.penalty_id)) as Number from  xzcfqkb where 1= 2";
 			}

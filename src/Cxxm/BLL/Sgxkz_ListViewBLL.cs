@@ -1,7 +1,6 @@
 using System.Web;
 using System.Configuration;
 using MQCN.Web.Help;
-using SharePowerDataGrid;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SkySword.Web.UI;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Configuration;
 using MQCN.Web.Help;
-using DBManipulate;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using SkySword.Web.UI;

@@ -3,7 +3,6 @@ using System.Web;
 using System.Data;
 using System.Configuration;
 using MQCN.Web.Help;
-using DBManipulate;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using MQCN.Web.Help;
 using SkySword.Web.UI;
 
-using DBManipulate;
 
 namespace EntPerson.Cxxm.BLL
 {

@@ -74,6 +74,18 @@ namespace EntPerson.Cxxm.Page
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Btn_Save.Click += new System.EventHandler(this.Btn_Save_Click);
+			this.Btn_Cancel.Click += new System.EventHandler(this.Btn_Cancel_Click);
+			this.Unload += new System.EventHandler(this.Aqsg_Detail_Unload);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 	}
 }

@@ -110,6 +110,19 @@ namespace EntPerson.Cxxm.Page
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Btn_SaveVerify.Click += new System.EventHandler(this.Btn_SaveVerify_Click);
+			this.PDGrd_Aqsg.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.PDGrd_Aqsg_ItemDataBound);
+			this.PDGrd_Aqsg.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.PDGrd_Aqsg_DeleteCommand);
+			this.Unload += new System.EventHandler(this.Page_Unload);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 	}
 }

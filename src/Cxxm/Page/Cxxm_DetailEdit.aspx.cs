@@ -145,6 +145,21 @@ namespace EntPerson.Cxxm.Page
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Btn_Save.Click += new System.EventHandler(this.Btn_Save_Click);
+			this.LnkBtnZj.Click += new System.EventHandler(this.LnkBtnZj_Click);
+			this.LnkBtnSjfzr.Click += new System.EventHandler(this.LnkBtnSjfzr_Click);
+			this.LnkBtnKcfzr.Click += new System.EventHandler(this.LnkBtnKcfzr_Click);
+			this.LnkBtnXmjl.Click += new System.EventHandler(this.LnkBtnXmjl_Click);
+			this.Unload += new System.EventHandler(this.Page_Unload);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
     }
 }

@@ -123,6 +123,7 @@ namespace EntPerson.Cxxm.Page
 
 			this.Btn_Cancel.Click += new System.EventHandler(this.Btn_Cancel_Click);
 			this.Btn_Save.Click += new System.EventHandler(this.Btn_Save_Click);
+			this.NONULLDROPDOWNLIST_cred_type.SelectedIndexChanged += new System.EventHandler(this.NONULLDROPDOWNLIST_cred_type_SelectedIndexChanged);
 			this.Unload += new System.EventHandler(this.Page_Unload);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}

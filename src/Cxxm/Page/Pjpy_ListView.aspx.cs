@@ -99,6 +99,18 @@ namespace EntPerson.Cxxm.Page
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.DDL_cred_type.SelectedIndexChanged += new System.EventHandler(this.DDL_cred_type_SelectedIndexChanged);
+			this.ImgBtn_Search.Click += new System.Web.UI.ImageClickEventHandler(this.ImgBtn_Search_Click);
+			this.Unload += new System.EventHandler(this.Page_UnLoad);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 	}
 }

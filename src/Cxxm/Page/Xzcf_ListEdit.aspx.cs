@@ -67,6 +67,7 @@ namespace EntPerson.Cxxm.Page
 		private void InitializeComponent()
 		{
 			this.PDGrd_Xzcf.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.PDGrd_Xzcf_ItemDataBound);
+			this.PDGrd_Xzcf.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.PDGrd_Xzcf_DeleteCommand);
 			this.Btn_SaveVerify.Click += new System.EventHandler(this.Btn_SaveVerify_Click);
 			this.Unload += new System.EventHandler(this.Page_Unload);
 			this.Load += new System.EventHandler(this.Page_Load);

@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using ZENLEDOR.Web.Help;
+using MQCN.Web.Help;
 using DBHandler;
 using SkySword.Web.UI;
 namespace EntPerson.QyAndRy.BLL

@@ -2,7 +2,7 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using ZENLEDOR.Web.Help;
+using MQCN.Web.Help;
 using DBHandler;
 
 namespace EntPerson.QyAndRy.BLL

@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using SkySword.Web.UI;
 
 using MQCN.Web.Help;
-using MQCN.DataBase;
 namespace EntPerson.QyAndRy.BLL
 {
 	/// <summary>

@@ -9,7 +9,6 @@ using System.Data.OleDb;
 using System.Runtime.CompilerServices;
 
 using MQCN.Web.Help;
-using MQCN.DataBase;
 using EntPerson.QyAndRy.Page;
 
 namespace EntPerson.QyAndRy.Page
@@ -31,6 +30,15 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		private void Page_Load(object sender, System.EventArgs e)
 		{

@@ -11,8 +11,8 @@ namespace EntPerson.QyAndRy.Page
 	/// </summary>
 	public class FuncNav : System.Web.UI.UserControl
 	{
-		protected System.Data.OleDb.OleDbDataReader	reader;
-		protected System.Data.OleDb.OleDbDataReader	reader1;
+		protected System.Data.Common.DbDataReader	reader;
+		protected System.Data.Common.DbDataReader	reader1;
 
 		public string UserID = "sa"; 
 

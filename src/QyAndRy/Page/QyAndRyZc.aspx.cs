@@ -67,6 +67,18 @@ namespace EntPerson.QyAndRy.Page
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.BT_Next.Click += new System.EventHandler(this.BT_Next_Click);
+			this.BT_Save.Click += new System.EventHandler(this.BT_Save_Click);
+			this.NoNullDropDownList_userType.SelectedIndexChanged += new System.EventHandler(this.NoNullDropDownList_userType_SelectedIndexChanged);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 
 		#region 页面加载事件

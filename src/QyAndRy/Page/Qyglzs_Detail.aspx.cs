@@ -4,9 +4,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using SkySword.Web.UI;
-using MQCN.Web;
 using MQCN.Web.Help;
-using MQCN.Data;
 using EntPerson.QyAndRy.BLL;
 
 namespace EntPerson.QyAndRy.Page
@@ -145,6 +143,23 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.BT_Save.Click += new System.EventHandler(this.BT_Save_Click);
+			this.BT_New.Click += new System.EventHandler(this.BT_New_Click);
+			this.BT_Cancel.Click += new System.EventHandler(this.BT_Cancel_Click);
+			this.MyDataGrid.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.MyDataGrid_ItemDataBound);
+			this.MyDataGrid.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.MyDataGrid_DeleteCommand);
+			this.LinkButtonSC.Click += new System.EventHandler(this.LinkButtonSC_Click);
+			this.LinkButtonLook.Click += new System.EventHandler(this.LinkButtonLook_Click);
+			this.BtnVerify.Click += new System.EventHandler(this.BtnVerify_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
 

@@ -5,9 +5,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using SkySword.Web.UI;
-using MQCN.Web;
 using MQCN.Web.Help;
-using MQCN.Data;
 using EntPerson.QyAndRy.BLL;
 
 namespace EntPerson.QyAndRy.Page
@@ -67,7 +65,7 @@ namespace EntPerson.QyAndRy.Page
 						ds.Tables["qyglzsb"].Rows.Add(ds.Tables["qyglzsb"].NewRow()); 
 					this.dr=ds.Tables["qyglzsb"].Rows[0];
 				}
-				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringMELNOVAN50,str_qyglzsb,MyDataGrid);
+				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50,str_qyglzsb,MyDataGrid);
 			}
 		}
 
@@ -124,6 +122,16 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.LinkButtonLook.Click += new System.EventHandler(this.LinkButtonLook_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
 	}

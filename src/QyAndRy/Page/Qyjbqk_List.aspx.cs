@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using SkySword.Web.UI;
-using MQCN.Web;
 using MQCN.Web.Help;
 using EntPerson.QyAndRy.BLL;
 
@@ -170,6 +169,19 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.BtnVerify.Click += new System.EventHandler(this.BtnVerify_Click);
+			this.MyDataGrid.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.MyDataGrid_ItemDataBound);
+			this.MyDataGrid.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.MyDataGrid_DeleteCommand);
+			this.IBSearch.Click += new System.Web.UI.ImageClickEventHandler(this.IBSearch_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 	
 		#endregion

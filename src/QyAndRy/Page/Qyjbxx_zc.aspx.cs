@@ -54,6 +54,17 @@ namespace EntPerson.QyAndRy.Page {
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.BT_Save.Click += new System.EventHandler(this.BT_Save_Click);
+			this.BT_Cancel.Click += new System.EventHandler(this.BT_Cancel_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
         protected System.Web.UI.WebControls.CompareValidator CompareValidator8;
         protected System.Web.UI.WebControls.TextBox NONULLTextbox_address;

@@ -70,6 +70,7 @@ namespace EntPerson.QyAndRy.Page {
 		private void InitializeComponent()
 		{    
             this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+            this.MyDataGrid.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.myDataGrid_ItemDataBound);
             this.Unload += new System.EventHandler(this.Page_Unload);
             this.Load += new System.EventHandler(this.Page_Load);
 

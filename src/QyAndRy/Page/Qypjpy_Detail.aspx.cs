@@ -187,6 +187,22 @@ namespace EntPerson.QyAndRy.Page {
 			InitializeComponent();
 			base.OnInit(e);
 		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.btnNew.Click += new System.EventHandler(this.btnNew_Click);
+			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+			this.MyDataGrid.DeleteCommand += new System.Web.UI.WebControls.DataGridCommandEventHandler(this.MyDataGrid_DeleteCommand);
+			this.MyDataGrid.ItemDataBound += new System.Web.UI.WebControls.DataGridItemEventHandler(this.MyDataGrid_ItemDataBound);
+			this.Btn_Gs.Click += new System.EventHandler(this.Btn_Gs_Click);
+			this.BtnVerify.Click += new System.EventHandler(this.BtnVerify_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
 		#endregion
 	
 

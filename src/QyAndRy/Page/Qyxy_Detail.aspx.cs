@@ -89,6 +89,8 @@ namespace EntPerson.QyAndRy.Page
             this.btnNew.Click += btnNew_Click;
             this.btnSave.Click += btnSave_Click;
             this.btnCancel.Click += btnCancel_Click;
+            this.MyDataGrid.DeleteCommand += new DataGridCommandEventHandler(this.myDataGrid_DeleteCommand);
+            this.MyDataGrid.ItemDataBound += new DataGridItemEventHandler(this.myDataGrid_ItemDataBound);
             this.Unload += new EventHandler(this.Page_Unload);
             this.Load += new EventHandler(this.Page_Load);
         }

@@ -4,9 +4,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using MQCN.DBA;
-using MQCN.DBA.Common;
-using MQCN.DBA.UserManages;
 using SparkFunction = MQCN.Web.Help.SparkFunction2;
 
 namespace EntPerson.QyAndRy.Page
@@ -97,6 +94,15 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
 	}

@@ -103,7 +103,7 @@ namespace EntPerson.QyAndRy.Page
 						PH_Sfsh.Visible = false;
 					}
 					ViewState.Add("_SPARK_QUERYSTRING", sqlStr);
-					SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringMELNOVAN50, sqlStr, MyDataGrid);
+					SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringSCIC50, sqlStr, MyDataGrid);
 
 					if(MyDataGrid.Columns[1].Visible)//能显示是否审核的时候
 						SetBtnVerify();
@@ -117,7 +117,7 @@ namespace EntPerson.QyAndRy.Page
 				objRyjbqk_ListBLL.DeleteClick(e,0);
 				//重新绑定
 				string strSQL = Convert.ToString(ViewState["_SPARK_QUERYSTRING"]);
-				SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringMELNOVAN50,strSQL,MyDataGrid);
+				SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringSCIC50,strSQL,MyDataGrid);
 
 				SetBtnVerify();
 		}
@@ -135,7 +135,7 @@ namespace EntPerson.QyAndRy.Page
 					else if(DropDownList_Issue_bz.SelectedValue == "1")
 						strSQL += " AND ryjbqkb.issue_bz = 1";
 				this.ViewState.Add("_SPARK_QUERYSTRING", strSQL);
-				SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringMELNOVAN50, strSQL, MyDataGrid);
+				SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringSCIC50, strSQL, MyDataGrid);
 
 				SetBtnVerify();
 		}
@@ -147,7 +147,7 @@ namespace EntPerson.QyAndRy.Page
 			Response.Write(objRyjbqk_ListBLL.VerifyItmStatusByGridCells(MyDataGrid));
 
 			string strSQL = Convert.ToString(ViewState["_SPARK_QUERYSTRING"]);
-			SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringMELNOVAN50, strSQL, MyDataGrid);
+			SparkFunction2.BindPowerDataGrid(objRyjbqk_ListBLL.UserInfo.ConnectionStringSCIC50, strSQL, MyDataGrid);
 		}
 		#endregion
 

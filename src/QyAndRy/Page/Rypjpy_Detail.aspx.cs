@@ -35,7 +35,7 @@ namespace EntPerson.QyAndRy.Page
 		private void Btn_Gs_Click(object sender, System.EventArgs e)
 		{
 			Response.Write(objRypjpy_DetailBLL.GsItmStatusByGridCells(MyDataGrid));
-			SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringMELNOVAN50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
+			SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringSCIC50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
@@ -67,7 +67,7 @@ namespace EntPerson.QyAndRy.Page
 		private void BtnVerify_Click(object sender, System.EventArgs e)
 		{
 			Response.Write(objRypjpy_DetailBLL.VerifyItmStatusByGridCells(MyDataGrid));
-			SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringMELNOVAN50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
+			SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringSCIC50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
 		}
 		#endregion
 
@@ -91,7 +91,7 @@ namespace EntPerson.QyAndRy.Page
 			SetBtnVisible(true);
 			//2与模版中的列的位置有关，如果删除出错可以试试该参数的值
 			SparkFunction2.PutNullToControls(PlaceHolderTemp);
-			SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringMELNOVAN50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
+			SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringSCIC50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
 		}
 
 		private void MyDataGrid_ItemDataBound(object sender, System.Web.UI.WebControls.DataGridItemEventArgs e)
@@ -174,7 +174,7 @@ namespace EntPerson.QyAndRy.Page
 				TBenterp_nam.Text = objRypjpy_DetailBLL.EnterpName;
 				TB_NAME.Text = objRypjpy_DetailBLL.PersonName;
 				//绑定表格
-				SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringMELNOVAN50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
+				SparkFunction2.BindPowerDataGrid(objRypjpy_DetailBLL.UserInfo.ConnectionStringSCIC50, objRypjpy_DetailBLL.GetBindSql(), MyDataGrid);
 			}
 		}
 		#endregion

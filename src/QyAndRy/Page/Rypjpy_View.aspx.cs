@@ -41,8 +41,8 @@ namespace EntPerson.QyAndRy.Page
 			if(!Page.IsPostBack)
 			{
 				//绑定表格
-				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringMELNOVAN50, objQyAndRyUserView.GetRypypjSql(), MyDataGrid);
-				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringMELNOVAN50, objQyAndRyUserView.GetRypypjXmSql(), MyDataGridXm);
+				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50, objQyAndRyUserView.GetRypypjSql(), MyDataGrid);
+				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50, objQyAndRyUserView.GetRypypjXmSql(), MyDataGridXm);
 			}
 		}
 		#endregion

@@ -5,9 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using SkySword.Web.UI;
-using MQCN.DBA;
-using MQCN.DBA.Common;
-using MQCN.DBA.UserManages;
 using MQCN.Web.Help;
 using EntPerson.QyAndRy.BLL;
 using SparkFunction = MQCN.Web.Help.SparkFunction2;
@@ -62,6 +59,15 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		
 		#endregion

@@ -6,9 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using SkySword.Web.UI;
-using MQCN.DBA;
-using MQCN.DBA.Common;
-using MQCN.DBA.UserManages;
 using MQCN.Web.Help;
 using EntPerson.QyAndRy.BLL;
 using SparkFunction = MQCN.Web.Help.SparkFunction2;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using MQCN.Web.Help;
-using MQCN.DBA;
 using SkySword.Web.UI;
 using EntPerson.QyAndRy.BLL;
 using SparkFunction = MQCN.Web.Help.SparkFunction2;
@@ -56,6 +55,15 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		
 		#endregion

@@ -6,9 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using SkySword.Web.UI;
-using MQCN.DBA;
-using MQCN.DBA.Common;
-using MQCN.DBA.UserManages;
 using MQCN.Web.Help;
 using SparkFunction = MQCN.Web.Help.SparkFunction2;
 
@@ -99,6 +96,18 @@ namespace EntPerson.QyAndRy.Page
 			//
 			InitializeComponent();
 			base.OnInit(e);
+		}
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.Btn_Save.Click += new System.EventHandler(this.Btn_Save_Click);
+			this.Btn_Cancel.Click += new System.EventHandler(this.Btn_Cancel_Click);
+			this.ImgBtn_Search.Click += new System.Web.UI.ImageClickEventHandler(this.ImgBtn_Search_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		
 		#endregion

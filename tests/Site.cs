@@ -1,0 +1,116 @@
+// The one test helper: a browser-like session against the running site (tools/run.sh test sets
+// ENTPERSON_URL and ENTPERSON_DB), plus direct access to the databases for setting up rows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using MySqlConnector;
+
+namespace EntPerson.Tests
+{
+	public class Page
+	{
+		public Uri Url;
+		public string Html;
+		public override string ToString() { return Url + "\n" + Html; }
+	}
+
+	public class Site
+	{
+		public static readonly string BaseUrl = Environment.GetEnvironmentVariable("ENTPERSON_URL") ?? "http://127.0.0.1:8407/";
+		static readonly string DbConn = Environment.GetEnvironmentVariable("ENTPERSON_DB") ?? "Server=127.0.0.1;Port=3407;User ID=root;Password=;CharSet=utf8mb4";
+		readonly HttpClient client;
+
+		public Site()
+		{
+			client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(BaseUrl) };
+		}
+
+		/// <summary>A new session signed in through PublicLogin.aspx; returns the page it lands on.</summary>
+		public static Site SignIn(string login, string password, out Page landed)
+		{
+			Site site = new Site();
+			Page page = site.Get("PublicLogin.aspx");
+			landed = site.Submit(page, "Btn_Login", new Dictionary<string, string> { { "TB_LoginName", login }, { "TB_Password", password } });
+			return site;
+		}
+
+		public Page Get(string url)
+		{
+			return Read(client.GetAsync(url).Result);
+		}
+
+		/// <summary>Posts the page's form back as a browser does: every field with its current value,
+		/// the given values over them, and the clicked button (an image button as name.x/name.y),
+		/// or __EVENTTARGET for a LinkButton or an AutoPostBack control.</summary>
+		public Page Submit(Page page, string button = null, Dictionary<string, string> fields = null, string eventTarget = null)
+		{
+			var form = new List<KeyValuePair<string, string>>();
+			var given = fields ?? new Dictionary<string, string>();
+			foreach (Match m in Regex.Matches(page.Html, @"<(input|select|textarea)\b([^>]*)>(.*?)(?=<(?:input|select|textarea)\b|</form>)", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+			{
+				string tag = m.Groups[1].Value.ToLower(), attrs = m.Groups[2].Value, name = Attr(attrs, "name");
+				if (name == null || given.ContainsKey(name) || attrs.Contains("disabled")) continue;
+				string type = (Attr(attrs, "type") ?? "text").ToLower();
+				if (tag == "input" && (type == "submit" || type == "image" || type == "button" || type == "file")) continue;
+				if (tag == "input" && (type == "checkbox" || type == "radio") && !Regex.IsMatch(attrs, @"\bchecked\b")) continue;
+				string value;
+				if (tag == "select")
+				{
+					var options = Regex.Matches(m.Groups[3].Value, @"<option\b([^>]*)>", RegexOptions.IgnoreCase).Cast<Match>().ToList();
+					var chosen = options.FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.FirstOrDefault();
+					if (chosen == null) continue;
+					value = Attr(chosen.Groups[1].Value, "value") ?? "";
+				}
+				else if (tag == "textarea")
+					value = WebUtility.HtmlDecode(Regex.Match(m.Groups[3].Value, @"^(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value);
+				else
+					value = Attr(attrs, "value") ?? (type == "checkbox" ? "on" : "");
+				if (name == "__EVENTTARGET") value = eventTarget ?? "";
+				form.Add(new KeyValuePair<string, string>(name, value));
+			}
+			foreach (var f in given) form.Add(f);
+			if (button != null)
+			{
+				Match b = Regex.Match(page.Html, "<input\\b[^>]*name=\"" + Regex.Escape(button) + "\"[^>]*>");
+				if (!b.Success) throw new Exception("no button " + button + " on " + page);
+				if ((Attr(b.Value, "type") ?? "").ToLower() == "image")
+				{
+					form.Add(new KeyValuePair<string, string>(button + ".x", "1"));
+					form.Add(new KeyValuePair<string, string>(button + ".y", "1"));
+				}
+				else
+					form.Add(new KeyValuePair<string, string>(button, Attr(b.Value, "value") ?? ""));
+			}
+			string action = WebUtility.HtmlDecode(Attr(Regex.Match(page.Html, @"<form\b[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
+			return Read(client.PostAsync(new Uri(page.Url, action), new FormUrlEncodedContent(form)).Result);
+		}
+
+		static string Attr(string attrs, string name)
+		{
+			Match m = Regex.Match(attrs, @"\b" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+			return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+		}
+
+		static Page Read(HttpResponseMessage response)
+		{
+			string html = response.Content.ReadAsStringAsync().Result;
+			if (!response.IsSuccessStatusCode) throw new Exception((int)response.StatusCode + " " + response.RequestMessage.RequestUri + "\n" + html);
+			return new Page { Url = response.RequestMessage.RequestUri, Html = html };
+		}
+
+		/// <summary>Runs SQL on the site's MariaDB (name the database in the statement, e.g. scic.qyjbqkb).</summary>
+		public static object Sql(string sql, params object[] values)
+		{
+			using (var conn = new MySqlConnection(DbConn))
+			using (var cmd = new MySqlCommand(sql, conn))
+			{
+				for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+				conn.Open();
+				return cmd.ExecuteScalar();
+			}
+		}
+	}
+}
