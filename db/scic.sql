@@ -486,3 +486,41 @@ INSERT INTO xpGrid_Functions (FuncCode, FuncName, FuncUrl, FuncParent) VALUES
 -- ===== Menu items: later issues add rows here =====
 -- (FuncCode = folder code + 2 digits, FuncParent = folder code, FuncUrl = page opened in
 -- frame mainFrame, relative to the menu page QyAndRy/Page/Left.aspx)
+INSERT INTO xpGrid_Functions (FuncCode, FuncName, FuncUrl, FuncParent) VALUES
+ ('0101','建筑施工企业','Qyjbqk_List.aspx?QyType=FJQY&OperateType=ADMIN','01'),
+ ('0102','市政施工企业','Qyjbqk_List.aspx?QyType=SZQY&OperateType=ADMIN','01'),
+ ('0103','监理企业','Qyjbqk_List.aspx?QyType=JLQY&OperateType=ADMIN','01'),
+ ('0104','勘察企业','Qyjbqk_List.aspx?QyType=KCQY&OperateType=ADMIN','01'),
+ ('0105','设计企业','Qyjbqk_List.aspx?QyType=SJQY&OperateType=ADMIN','01'),
+ ('0106','造价咨询企业','Qyjbqk_List.aspx?QyType=ZJZX&OperateType=ADMIN','01'),
+ ('0107','招标代理机构','Qyjbqk_List.aspx?QyType=ZBDL&OperateType=ADMIN','01'),
+ ('0108','检测机构','Qyjbqk_List.aspx?QyType=JCJG&OperateType=ADMIN','01'),
+ ('0109','房地产企业','Qyjbqk_List.aspx?QyType=FCQY&OperateType=ADMIN','01'),
+ ('0110','园林绿化企业','Qyjbqk_List.aspx?QyType=YLLH&OperateType=ADMIN','01'),
+ ('0201','项目经理','Ryjbqk_List.aspx?RyType=XMJL&OperateType=ADMIN','02'),
+ ('0202','自聘项目经理','Ryjbqk_List.aspx?RyType=ZPJL&OperateType=ADMIN','02'),
+ ('0203','监理从业人员','Ryjbqk_List.aspx?RyType=ZCJL&OperateType=ADMIN','02'),
+ ('0204','注册结构师','Ryjbqk_List.aspx?RyType=ZCJG&OperateType=ADMIN','02'),
+ ('0205','注册建筑师','Ryjbqk_List.aspx?RyType=ZCJZ&OperateType=ADMIN','02'),
+ ('0206','注册造价师','Ryjbqk_List.aspx?RyType=ZCZJ&OperateType=ADMIN','02'),
+ ('0207','招标代理专业人员','Ryjbqk_List.aspx?RyType=DLRY&OperateType=ADMIN','02'),
+ ('0208','管理人员','Ryjbqk_List.aspx?RyType=GLRY&OperateType=ADMIN','02'),
+ ('0209','技术人员','Ryjbqk_List.aspx?RyType=JSRY&OperateType=ADMIN','02');
+INSERT INTO xpGrid_Functions (FuncCode, FuncName, FuncUrl, FuncParent) VALUES
+ ('0301','项目查询','../../Cxxm/Page/Cxxm_ListView.aspx','03'),
+ ('0302','项目获奖查询','../../Cxxm/Page/Pjpy_ListView.aspx','03'),
+ ('0303','项目处罚查询','../../Cxxm/Page/Xzcf_ListView.aspx','03'),
+ ('0304','质量事故查询','../../Cxxm/Page/Zlsg_ListView.aspx','03'),
+ ('0305','安全事故查询','../../Cxxm/Page/Aqsg_ListView.aspx','03'),
+ ('0306','企业获奖查询','../../Cxxm/Page/PjpyQy_ListView.aspx','03'),
+ ('0307','企业处罚查询','../../Cxxm/Page/XzcfQy_ListView.aspx','03');
+INSERT INTO xpGrid_Functions (FuncCode, FuncName, FuncUrl, FuncParent) VALUES
+ ('0231','人员其他情况','Ryqtqk_Detail.aspx?OperateType=ADMIN','02'),
+ ('0232','人员信用情况','Ryxyqk_Detail.aspx?OperateType=ADMIN','02'),
+ ('0233','人员年检情况','Rynjqk_Detail.aspx?OperateType=ADMIN','02');
+INSERT INTO xpGrid_Functions (FuncCode, FuncName, FuncUrl, FuncParent) VALUES
+ ('0131','企业年检情况','Qynjqk_Detail.aspx','01'),
+ ('0132','企业机械设备','Qyjxsb_Detail.aspx','01'),
+ ('0133','企业信用情况','Qyxy_Detail.aspx','01');
+INSERT INTO xpGrid_Functions (FuncCode, FuncName, FuncUrl, FuncParent) VALUES
+ ('0341','施工许可证查询','../../Cxxm/Page/Sgxkz_ListView.aspx','03');

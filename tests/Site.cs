@@ -44,8 +44,9 @@ namespace EntPerson.Tests
 
 		/// <summary>Posts the page's form back as a browser does: every field with its current value,
 		/// the given values over them, and the clicked button (an image button as name.x/name.y),
-		/// or __EVENTTARGET for a LinkButton or an AutoPostBack control.</summary>
-		public Page Submit(Page page, string button = null, Dictionary<string, string> fields = null, string eventTarget = null)
+		/// or __EVENTTARGET for a LinkButton or an AutoPostBack control; with a file, as multipart.</summary>
+		public Page Submit(Page page, string button = null, Dictionary<string, string> fields = null, string eventTarget = null,
+			(string Field, string Name, byte[] Data)? file = null)
 		{
 			var form = new List<KeyValuePair<string, string>>();
 			var given = fields ?? new Dictionary<string, string>();
@@ -65,7 +66,7 @@ namespace EntPerson.Tests
 					value = Attr(chosen.Groups[1].Value, "value") ?? "";
 				}
 				else if (tag == "textarea")
-					value = WebUtility.HtmlDecode(Regex.Match(m.Groups[3].Value, @"^(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value);
+					value = WebUtility.HtmlDecode(Regex.Match(m.Groups[3].Value, @"^(?:\r?\n)?(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value);
 				else
 					value = Attr(attrs, "value") ?? (type == "checkbox" ? "on" : "");
 				if (name == "__EVENTTARGET") value = eventTarget ?? "";
@@ -85,7 +86,15 @@ namespace EntPerson.Tests
 					form.Add(new KeyValuePair<string, string>(button, Attr(b.Value, "value") ?? ""));
 			}
 			string action = WebUtility.HtmlDecode(Attr(Regex.Match(page.Html, @"<form\b[^>]*>", RegexOptions.IgnoreCase).Value, "action") ?? "");
-			return Read(client.PostAsync(new Uri(page.Url, action), new FormUrlEncodedContent(form)).Result);
+			HttpContent content = new FormUrlEncodedContent(form);
+			if (file != null)
+			{
+				var multipart = new MultipartFormDataContent();
+				foreach (var f in form) multipart.Add(new StringContent(f.Value), f.Key);
+				multipart.Add(new ByteArrayContent(file.Value.Data), file.Value.Field, file.Value.Name);
+				content = multipart;
+			}
+			return Read(client.PostAsync(new Uri(page.Url, action), content).Result);
 		}
 
 		static string Attr(string attrs, string name)

@@ -18,9 +18,13 @@ namespace MQCN.Web.Help
 
 	public sealed class DBOperatorFactory
 	{
+		// Many callers never close their operator: it is closed when the page that made it unloads.
 		public static DBOperator GetDBOperator(string connectionString)
 		{
-			return new MariaDBOperator(SparkFunction2.DecodeConnectionString(connectionString));
+			MariaDBOperator db = new MariaDBOperator(SparkFunction2.DecodeConnectionString(connectionString));
+			System.Web.UI.Page page = System.Web.HttpContext.Current == null ? null : System.Web.HttpContext.Current.Handler as System.Web.UI.Page;
+			if (page != null) page.Unload += delegate { db.Close(); };
+			return db;
 		}
 	}
 

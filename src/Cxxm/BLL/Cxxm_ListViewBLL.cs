@@ -148,6 +148,7 @@ namespace EntPerson.Cxxm.BLL
                     switch (m_person_ID.Substring(6, 4).ToString())
                     {
                         case ("XMJL"):      //项目经理
+                        case ("ZPJL"):      //自聘项目经理
                             re += " AND xmjlid = '" + CxxmUser.EscapeSql(m_person_ID) + "'";
                             break;
 

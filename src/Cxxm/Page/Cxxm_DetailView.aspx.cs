@@ -87,7 +87,7 @@ namespace EntPerson.Cxxm.Page
 				HLnk_Xmjl.NavigateUrl="../../QyAndRy/Page/RyViewFrame.aspx?PAGE=JBQK&RYTYPE=XMJL&Enterprise_ID="+objCxxm_DetailViewBLL.ViewDR["sgdwid"].ToString()+"&Person_ID="+objCxxm_DetailViewBLL.ViewDR["xmjlid"].ToString();
 				//总监
 				if(objCxxm_DetailViewBLL.GetQyfl(objCxxm_DetailViewBLL.ViewDR["jldwid"].ToString()) == "单项进市企业")
-					HLnk_Zj.NavigateUrl="Jlzcy_ListView.aspx?Enterprise_ID="+objCxxm_DetailViewBLL.ViewDR["jldwid"].ToString()+"&RecID="+objCxxm_DetailViewBLL.GetRecID();
+					HLnk_Zj.NavigateUrl="../../QyAndRy/Page/Jlzcy_ListView.aspx?Enterprise_ID="+objCxxm_DetailViewBLL.ViewDR["jldwid"].ToString()+"&RecID="+objCxxm_DetailViewBLL.GetRecID();
 				else
 					HLnk_Zj.NavigateUrl="../../QyAndRy/Page/RyViewFrame.aspx?PAGE=JBQK&RYTYPE=ZCJL&Enterprise_ID="+objCxxm_DetailViewBLL.ViewDR["jldwid"].ToString()+"&Person_ID="+objCxxm_DetailViewBLL.ViewDR["jlgcsid"].ToString();
 				//勘察(现场)负责人

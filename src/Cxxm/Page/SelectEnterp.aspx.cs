@@ -34,6 +34,7 @@ namespace EntPerson.Cxxm.Page
 			String SQL = "<script>";
 			switch( SparkFunction2.CheckNullToEmpty( Request.QueryString["QyType"] ) )
 			{
+				case "SGQY":
 				case "FJQY":
 					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
 					break;

@@ -5,7 +5,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using System.Data.SqlClient;
 using MQCN.Web.Help;
 
 namespace EntPerson.Cxxm.Page
@@ -17,7 +16,7 @@ namespace EntPerson.Cxxm.Page
 	/// </summary>
 	public partial class Sgxkz_ListPrint : System.Web.UI.Page
 	{
-		SqlConnection conn;
+		DBOperator conn;
 		DataSet ds;
 		protected CrystalDecisions.Web.CrystalReportViewer Sgxkz_ListRpt;
 
@@ -25,20 +24,18 @@ namespace EntPerson.Cxxm.Page
 		{
 			String connString = "ConnSCIC";
 			String ConnectionString;
-			SqlDataAdapter sAdapter;
 
 			ReportDocument reportDoc;
 
 			ConnectionString = SparkFunction2.GetConnectionStringByKey(connString);
 			
-			conn = new SqlConnection(ConnectionString);
+			conn = DBOperatorFactory.GetDBOperator(ConnectionString);
 			conn.Open();
 
 			ds = new DataSet();
 			String sql = Session["SGXKZPRINT"].ToString();
 
-			sAdapter = new SqlDataAdapter(sql, conn); 
-			sAdapter.Fill(ds, "cxxmqkb");
+			conn.AddTableToDataSet(sql, "cxxmqkb", ds);
 			
 			reportDoc = new ReportDocument();
 			reportDoc.Load(@"" + Server.MapPath("../Rpt/Sgxkz_List.rpt") + "");

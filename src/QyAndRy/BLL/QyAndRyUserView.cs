@@ -91,11 +91,11 @@ namespace EntPerson.QyAndRy.BLL
 			string sql = string.Empty;
             if(QyType=="FJQY" || QyType =="SZQY" || QyType =="JLQY" || QyType =="KCQY" || QyType =="SJQY")
 				sql = "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,"
-					+ "xzcfqkb.issue_bz,gcmc from penalty_enterp,xzcfqkb,cxxmjbqkb where (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '" + EscapeSql(EnterpriseID) 
+					+ "xzcfqkb.issue_bz from penalty_enterp,xzcfqkb where (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '" + EscapeSql(EnterpriseID) 
 					+ "') and (xzcfqkb.itm_number = '' or xzcfqkb.itm_number is null) ";
 			else
 				sql = "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,"
-					+ "xzcfqkb.issue_bz,gcmc from penalty_enterp,xzcfqkb,cxxmjbqkb where (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '" + EscapeSql(EnterpriseID) + "')";
+					+ "xzcfqkb.issue_bz from penalty_enterp,xzcfqkb where (penalty_enterp.penalty_id = xzcfqkb.penalty_id and Enterprise_ID = '" + EscapeSql(EnterpriseID) + "')";
 
 			return sql;
 		}
@@ -140,16 +140,16 @@ namespace EntPerson.QyAndRy.BLL
 			{
 				case "XMJL":
 					return @"select distinct pjpyqkb.prize_id ,pjpyqkb.issue_bz,pjpyqkb.cred_nam,pjpyqkb.cred_dat,pjpyqkb.cred_dept ,pjpyqkb.itm_number,gcmc,cred_type from prize_person,pjpyqkb,cxxmjbqkb "
-								+ "where prize_person.prize_id = pjpyqkb.prize_id and Person_ID = '" + EscapeSql(PersonID) + "' and pjpyqkb.itm_number "
+								+ "where cxxmjbqkb.itm_number = pjpyqkb.itm_number and prize_person.prize_id = pjpyqkb.prize_id and Person_ID = '" + EscapeSql(PersonID) + "' and pjpyqkb.itm_number "
 								+ " in (select itm_number from cxxmjbqkb where xmjlid = '" + EscapeSql(PersonID) + "')";
 				case "ZCJL":
 					return @"select distinct pjpyqkb.prize_id ,pjpyqkb.issue_bz,pjpyqkb.cred_nam,pjpyqkb.cred_dat,pjpyqkb.cred_dept,pjpyqkb.itm_number,gcmc,cred_type "
-						+ " from prize_person,pjpyqkb,cxxmjbqkb where prize_person.prize_id = pjpyqkb.prize_id and Person_ID = '"
+						+ " from prize_person,pjpyqkb,cxxmjbqkb where cxxmjbqkb.itm_number = pjpyqkb.itm_number and prize_person.prize_id = pjpyqkb.prize_id and Person_ID = '"
 						+ EscapeSql(PersonID) + "'and pjpyqkb.itm_number  in (select itm_number from cxxmjbqkb where jlgcsid = '" 
 						+ EscapeSql(PersonID) + "')";
 				default:
 					return "select distinct pjpyqkb.prize_id ,pjpyqkb.issue_bz,pjpyqkb.cred_nam,pjpyqkb.cred_dat,pjpyqkb.cred_dept ,pjpyqkb.itm_number,gcmc,cred_type from prize_person,"
-						+ "pjpyqkb,cxxmjbqkb where prize_person.prize_id = pjpyqkb.prize_id and Person_ID = '" + EscapeSql(PersonID) + "'";
+						+ "pjpyqkb,cxxmjbqkb where cxxmjbqkb.itm_number = pjpyqkb.itm_number and prize_person.prize_id = pjpyqkb.prize_id and Person_ID = '" + EscapeSql(PersonID) + "'";
 			}
 		}
 
@@ -174,13 +174,13 @@ namespace EntPerson.QyAndRy.BLL
 			switch(RyType)
 			{
 				case "XMJL":
-					return "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,xzcfqkb.issue_bz,xzcfqkb.itm_number,gcmc from penalty_person,xzcfqkb,cxxmjbqkb where penalty_person.penalty_id = xzcfqkb.penalty_id and Person_ID = '" 
+					return "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,xzcfqkb.issue_bz,xzcfqkb.itm_number,gcmc from penalty_person,xzcfqkb,cxxmjbqkb where cxxmjbqkb.itm_number = xzcfqkb.itm_number and penalty_person.penalty_id = xzcfqkb.penalty_id and Person_ID = '" 
 							+ EscapeSql(PersonID) + "' and xzcfqkb.itm_number in(select itm_number from cxxmjbqkb where xmjlid = '" + EscapeSql(PersonID) + "')";
 				case "ZCJL":
-					return "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,xzcfqkb.issue_bz,xzcfqkb.itm_number,gcmc from penalty_person,xzcfqkb,cxxmjbqkb where penalty_person.penalty_id = xzcfqkb.penalty_id and Person_ID = '" 
-							+ EscapeSql(PersonID) + "' and xzcfqkb.itm_number in(select itm_number from cxxmjbqkb where sgdwid = '" + EscapeSql(PersonID) + "')";
+					return "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,xzcfqkb.issue_bz,xzcfqkb.itm_number,gcmc from penalty_person,xzcfqkb,cxxmjbqkb where cxxmjbqkb.itm_number = xzcfqkb.itm_number and penalty_person.penalty_id = xzcfqkb.penalty_id and Person_ID = '" 
+							+ EscapeSql(PersonID) + "' and xzcfqkb.itm_number in(select itm_number from cxxmjbqkb where jlgcsid = '" + EscapeSql(PersonID) + "')";
 				default:
-					return "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,xzcfqkb.issue_bz,xzcfqkb.itm_number,gcmc from penalty_person,xzcfqkb,cxxmjbqkb where penalty_person.penalty_id = xzcfqkb.penalty_id and Person_ID = '" 
+					return "select distinct xzcfqkb.penalty_id,xzcfqkb.wfzl,xzcfqkb.cfzl,cfbm,xzcfqkb.cfrq,xzcfqkb.issue_bz,xzcfqkb.itm_number,gcmc from penalty_person,xzcfqkb,cxxmjbqkb where cxxmjbqkb.itm_number = xzcfqkb.itm_number and penalty_person.penalty_id = xzcfqkb.penalty_id and Person_ID = '" 
 							+ EscapeSql(PersonID) + "'";
 			}
 		}

@@ -250,10 +250,10 @@ namespace EntPerson.QyAndRy.BLL
 				ds.Tables[0].Rows[0]["ParentNode"]	= ConfigurationSettings.AppSettings["ParentNode"];
 				ds.Tables[0].Rows[0]["NodeID"]		= ConfigurationSettings.AppSettings["NodeID"];
 				ds.Tables[0].Rows[0]["Enterprise_ID"]	= this.EnterpriseID;
-				ds.Tables[0].Rows[0]["Person_ID"]	= GetRyNum(dwRylx.SelectedValue);
+				ds.Tables[0].Rows[0]["Person_ID"]	= this.PersonID = GetRyNum(dwRylx.SelectedValue);
 				ds.Tables[0].Rows[0]["issue_bz"]	= 0;
 				UserInfo.SCICDB.Update(sqlStr, "Table", ds);
-				return "<script>alert(\"新增成功!\");</script>";				
+				return "<script>alert(\"新增成功!\");parent.location='RyEditFrame.aspx?PAGE=JBQK&Person_ID=" + this.PersonID + "&Enterprise_ID=" + this.EnterpriseID + "&RYTYPE=" + dwRylx.SelectedValue + "';</script>";				
 			}
 		}
 		#endregion	

@@ -18,7 +18,7 @@ namespace EntPerson.QyAndRy.Page
 		protected System.Web.UI.WebControls.DropDownList NONULLDROPDOWNLIST_mana_qualitype;
 		protected System.Web.UI.WebControls.TextBox TEXTBOX_jlgcsid;
 		protected System.Web.UI.WebControls.DropDownList NONULLDROPDOWNLIST_mana_zw;
-		protected System.Web.UI.WebControls.TextBox NONULLTEXTBOX_jldwfzr;
+		protected System.Web.UI.WebControls.TextBox TEXTBOX_jldwfzr;
 		protected System.Web.UI.WebControls.LinkButton LnkBtn_Zj;
 		protected System.Web.UI.WebControls.Button Btn_Save;
 		protected System.Web.UI.WebControls.Button Btn_Cancel;
@@ -88,7 +88,7 @@ namespace EntPerson.QyAndRy.Page
 			Response.Write(BackStr);
 			if (BackStr == "<script>alert(\"保存成功！\");</script>")
 			{
-				Response.Write("<script>window.opener.document.location='Jlzcy_ListEdit.aspx?RecID="+ScriptUrlValue(objJlzcy_DetailEditBLL.RecID)+"';window.close();</script>");
+				Response.Write("<script>window.opener.document.location='Jlzcy_ListEdit.aspx?RecID="+ScriptUrlValue(objJlzcy_DetailEditBLL.RecID)+"&Enterprise_ID="+ScriptUrlValue(objJlzcy_DetailEditBLL.Enterprise_ID)+"';window.close();</script>");
 			}
 		}
 		#endregion
@@ -110,7 +110,7 @@ namespace EntPerson.QyAndRy.Page
 
 		private void Btn_Cancel_Click(object sender, System.EventArgs e)
 		{
-			   Response.Write("<script>window.opener.document.location='Jlzcy_ListEdit.aspx?RecID=" + ScriptUrlValue(objJlzcy_DetailEditBLL.RecID) + "';window.close();</script>");
+			   Response.Write("<script>window.opener.document.location='Jlzcy_ListEdit.aspx?RecID=" + ScriptUrlValue(objJlzcy_DetailEditBLL.RecID) + "&Enterprise_ID=" + ScriptUrlValue(objJlzcy_DetailEditBLL.Enterprise_ID) + "';window.close();</script>");
 		}
 
 		#endregion

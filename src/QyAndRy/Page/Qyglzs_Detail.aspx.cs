@@ -69,6 +69,7 @@ namespace EntPerson.QyAndRy.Page
 
 			if(!this.IsPostBack)
 			{
+				objQyglzs_DetailBLL.LoadDropDownListItems(this.NONULLDropDownList_zsmc);
 				SetBtnVisible(true);
 				SparkFunction2.SetControlEnable(this.PlaceHolderTemp,false);
 				if(!objQyglzs_DetailBLL.HasVerifyRight)
@@ -91,7 +92,6 @@ namespace EntPerson.QyAndRy.Page
 					}
 				}
 				this.TEXTBOX_enterp_nam.Text=objQyglzs_DetailBLL.EnterpName;
-				objQyglzs_DetailBLL.LoadDropDownListItems(this.NONULLDropDownList_zsmc);
 				SparkFunction2.BindPowerDataGrid(objQyglzs_DetailBLL.ConnectionString,objQyglzs_DetailBLL.GetBindSql(),MyDataGrid);
 			}
 		}

@@ -21,6 +21,9 @@ namespace EntPerson.QyAndRy.Page {
 		private void Page_Load(object sender, System.EventArgs e)
 		{
             objQyjbxx_zcBLL = GetQyjbxx_zcBLLObj();
+            if (!this.Page.IsPostBack)
+                foreach (System.Web.UI.Control c in PlaceHolderQyzz.Controls)
+                    if (c is DropDownList) objQyjbxx_zcBLL.LoadDropDownListItems((DropDownList)c);
             if (!this.Page.IsPostBack && objQyjbxx_zcBLL.QyFl == "外地常驻企业")
             {
                  PanelWdqy.Visible = true;

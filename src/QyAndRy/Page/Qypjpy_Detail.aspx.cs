@@ -31,6 +31,7 @@ namespace EntPerson.QyAndRy.Page {
             objQypjpy_DetailBLL.SetDataGridItemAttribute();
             if (!IsPostBack)
             {
+                objQypjpy_DetailBLL.LoadDropDownListItems(NONULLDropDownList_cred_dept);
                 SetBtnVisible(true);
                 SparkFunction2.SetControlEnable(PlaceHolderTemp, false);
                 if (!objQypjpy_DetailBLL.HasVerifyRight)
@@ -53,7 +54,6 @@ namespace EntPerson.QyAndRy.Page {
                     SetBtnVisible(false);
                 }
                 TBenterp_nam.Text = objQypjpy_DetailBLL.EnterpName;
-                objQypjpy_DetailBLL.LoadDropDownListItems(NONULLDropDownList_cred_dept);
                 SparkFunction2.BindPowerDataGrid(objQypjpy_DetailBLL.UserInfo.ConnectionStringSCIC50, objQypjpy_DetailBLL.GetBindSql(), MyDataGrid);
             }
         }

@@ -183,6 +183,7 @@ namespace EntPerson.QyAndRy.Page
 
             if (!IsPostBack)
             {
+                objRyglzs_DetailBLL.LoadDropDownListItems(NONULLDropDownList_zsmc);
                 SetBtnVisible(true);
                 SparkFunction2.SetControlEnable(PlaceHolderTemp, false);
                 if (objRyglzs_DetailBLL.HasVerifyRight == false)
@@ -209,7 +210,6 @@ namespace EntPerson.QyAndRy.Page
 
                 this.TBenterp_nam.Text = objRyglzs_DetailBLL.EnterpName;
                 this.TB_NAME.Text = objRyglzs_DetailBLL.PersonName;
-                objRyglzs_DetailBLL.LoadDropDownListItems(NONULLDropDownList_zsmc);
 
                 SparkFunction2.BindPowerDataGrid(
                     objRyglzs_DetailBLL.UserInfo.ConnectionStringSCIC50,

@@ -142,7 +142,7 @@ namespace EntPerson.QyAndRy.Page
 			//设置数据格右键属性
 			objRypjpy_DetailBLL.SetDataGridItemAttribute();
 			//初始化下拉
-			objRypjpy_DetailBLL.LoadDropDownListItems(DropDownList_cred_dept);
+			if(!IsPostBack) objRypjpy_DetailBLL.LoadDropDownListItems(DropDownList_cred_dept);
 			if(!IsPostBack)
 			{
 				SetBtnVisible(true);

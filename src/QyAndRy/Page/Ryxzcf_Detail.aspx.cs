@@ -72,7 +72,7 @@ namespace EntPerson.QyAndRy.Page
 			this.objRyxzcf_DetailBLL.SetDataGridItemAttribute();
 
 			//加载行政处罚类型的下拉项
-			this.objRyxzcf_DetailBLL.LoadDropDownListItems(this.DropDownList_cfbm);
+			if(!IsPostBack) this.objRyxzcf_DetailBLL.LoadDropDownListItems(this.DropDownList_cfbm);
 
 			if(!IsPostBack)
 				{ 

@@ -1,0 +1,28 @@
+<%@ Page language="c#" Inherits="EntPerson.Cxxm.Page.Pjpy_ListEdit" AutoEventWireup="false" %>
+<%@ Register TagPrefix="sky" Namespace="SkySword.Web.UI" Assembly="Stubs" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8"><title>评奖评优</title></head>
+<body>
+<asp:Label id="Lbl_Msg" runat="server" Visible="false" Text="您没有查看评奖评优信息的权限！" />
+<form id="Form1" method="post" runat="server">
+	<p><asp:HyperLink id="HLnk_AddPjpy" runat="server" Visible="false" Text="新增评奖评优" onclick="window.open(this.href,'','width=640,height=480');return false;" />
+		<asp:Button id="Btn_SaveVerify" runat="server" Visible="false" Text="保存审核" /></p>
+	<sky:PowerDataGrid id="PDGrd_Pjpy" runat="server" AutoGenerateColumns="false">
+		<Columns>
+			<asp:BoundColumn DataField="prize_id" HeaderText="编号" />
+			<asp:BoundColumn DataField="cred_type" HeaderText="奖惩类型" />
+			<asp:BoundColumn DataField="cred_nam" HeaderText="奖项名称" />
+			<asp:BoundColumn DataField="cred_dept" HeaderText="评定部门" />
+			<asp:BoundColumn DataField="cred_dat" HeaderText="评定日期" DataFormatString="{0:yyyy-MM-dd}" />
+			<asp:BoundColumn DataField="pzwh" HeaderText="批准文号" />
+			<asp:TemplateColumn HeaderText="审核"><ItemTemplate><asp:CheckBox id="ChB_Verify" runat="server" Enabled="false" Checked='<%# Convert.ToBoolean(DataBinder.Eval(Container.DataItem, "issue_bz")) %>' /></ItemTemplate></asp:TemplateColumn>
+			<asp:TemplateColumn HeaderText="公示"><ItemTemplate><asp:CheckBox id="ChB_Sfgs" runat="server" Enabled="false" Checked='<%# Convert.ToBoolean(DataBinder.Eval(Container.DataItem, "sfgs_bz")) %>' /></ItemTemplate></asp:TemplateColumn>
+			<asp:TemplateColumn HeaderText="编辑" Visible="false"><ItemTemplate><asp:HyperLink id="HLnk_Edit" runat="server" Text="编辑" onclick="if(this.href)window.open(this.href,'','width=640,height=480');return false;"
+				NavigateUrl='<%# "Pjpy_DetailEdit.aspx?Itm_Number=" + HttpUtility.UrlEncode(DataBinder.Eval(Container.DataItem, "itm_number").ToString()) + "&Prize_ID=" + DataBinder.Eval(Container.DataItem, "prize_id") %>' /></ItemTemplate></asp:TemplateColumn>
+			<asp:TemplateColumn HeaderText="删除" Visible="false"><ItemTemplate><asp:LinkButton id="LnkBtn_Delete" runat="server" CommandName="Delete" Text="删除" /></ItemTemplate></asp:TemplateColumn>
+		</Columns>
+	</sky:PowerDataGrid>
+</form>
+</body>
+</html>

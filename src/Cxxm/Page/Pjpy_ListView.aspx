@@ -1,0 +1,34 @@
+<%@ Page language="c#" Inherits="EntPerson.Cxxm.Page.Pjpy_ListView" AutoEventWireup="false" %>
+<%@ Register TagPrefix="sky" Namespace="SkySword.Web.UI" Assembly="Stubs" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8"><title>评奖评优</title></head>
+<body>
+<form id="Form1" method="post" runat="server">
+	<asp:PlaceHolder id="PH_IsNotItem" runat="server"><p>
+		项目编号 <asp:TextBox id="TB_itm_number" runat="server" />
+		工程名称 <asp:TextBox id="TB_gcmc" runat="server" />
+		<asp:PlaceHolder id="PH_Search" runat="server">
+		奖惩类型 <asp:DropDownList id="DDL_cred_type" runat="server" AutoPostBack="true" />
+		奖项名称 <asp:DropDownList id="DDL_cred_nam" runat="server" />
+		评定部门 <asp:DropDownList id="DDL_cred_dept" runat="server" />
+		评定日期 <asp:TextBox id="TB_cred_dat" runat="server" />
+		批准文号 <asp:TextBox id="TB_pzwh" runat="server" />
+		</asp:PlaceHolder>
+		<asp:ImageButton id="ImgBtn_Search" runat="server" AlternateText="查询" /></p>
+	</asp:PlaceHolder>
+	<sky:PowerDataGrid id="PDGrd_Pjpy" runat="server" AutoGenerateColumns="false">
+		<Columns>
+			<asp:HyperLinkColumn DataTextField="cred_nam" DataNavigateUrlField="prize_id" DataNavigateUrlFormatString="Pjpy_DetailView.aspx?Prize_ID={0}&amp;IsItem=1" HeaderText="奖项名称" />
+			<asp:BoundColumn DataField="gcmc" HeaderText="工程名称" />
+			<asp:BoundColumn DataField="jsdw" HeaderText="建设单位" />
+			<asp:BoundColumn DataField="sgdw" HeaderText="施工单位" />
+			<asp:BoundColumn DataField="cred_type" HeaderText="奖惩类型" />
+			<asp:BoundColumn DataField="cred_dept" HeaderText="评定部门" />
+			<asp:BoundColumn DataField="cred_dat" DataFormatString="{0:d}" HeaderText="评定日期" />
+			<asp:BoundColumn DataField="pzwh" HeaderText="批准文号" />
+		</Columns>
+	</sky:PowerDataGrid>
+</form>
+</body>
+</html>

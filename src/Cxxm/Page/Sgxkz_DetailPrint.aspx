@@ -1,0 +1,9 @@
+<%@ Page language="c#" Inherits="EntPerson.Cxxm.Page.Sgxkz_DetailPrint" AutoEventWireup="false" %>
+<%@ Register TagPrefix="cr" Namespace="CrystalDecisions.Web" Assembly="Stubs" %>
+<!DOCTYPE html>
+<html>
+<head><meta charset="utf-8"><title>施工许可证</title></head>
+<body>
+	<cr:CrystalReportViewer id="Sgxkz_DetailRpt" runat="server" />
+</body>
+</html>

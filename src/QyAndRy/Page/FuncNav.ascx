@@ -1,0 +1,1 @@
+<%@ Control language="c#" Inherits="EntPerson.QyAndRy.Page.FuncNav" AutoEventWireup="false" %>
