@@ -208,10 +208,10 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + "if(this.sliding) ";
 			strScript = strScript + "\treturn;\t\t";
 			strScript = strScript + "item.style.border='1 outset #ffffff';";
-			strScript = strScript + " if(item.link.indexOf('javascript')!=-1)";
-			strScript = strScript + "\t\teval(item.link);  ";
+			strScript = strScript + " if(item.getAttribute('link').indexOf('javascript')!=-1)";
+			strScript = strScript + "\t\teval(item.getAttribute('link'));  ";
 			strScript = strScript + "else ";
-			strScript = strScript + "\t\teval(item.targetFrame+\".location='\"+item.link+\"'\"); ";
+			strScript = strScript + "\t\teval(item.getAttribute('targetFrame')+\".location='\"+item.getAttribute('link')+\"'\"); ";
 			strScript = strScript + " }  ";
 			strScript = strScript + "\tfunction ItemClicked(item)";
 			strScript = strScript + "\t{\t\t\t";
@@ -227,9 +227,9 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + " return;  ";
 			strScript = strScript + "this.currentFolder=k;\t";
 			strScript = strScript + "\tmoving = true;";
-			strScript = strScript + "  for(i=0;i<document.all.tags('td').length;i++)";
-			strScript = strScript + "  if (document.all.tags('td')[i].className.indexOf('headtd') == 0)";
-			strScript = strScript + "  document.all.tags('td')[i].className = 'headtd1';";
+			strScript = strScript + "  for(i=0;i<document.getElementsByTagName('td').length;i++)";
+			strScript = strScript + "  if (document.getElementsByTagName('td')[i].className.indexOf('headtd') == 0)";
+			strScript = strScript + "  document.getElementsByTagName('td')[i].className = 'headtd1';";
 			strScript = strScript + "  obj2.className = 'headtd2';";
 			strScript = strScript + " this.slideCount=" + MenuBodyHeight + ";";
 			strScript = strScript + " this.slideStep=1;  ";
@@ -254,10 +254,10 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + " \tif (currenttop >= objbuttom)";
 			strScript = strScript + " \t{ ";
 			strScript = strScript + " \t\tcountid = 1;";
-			strScript = strScript + " \t\tfor(i=0;i<document.all.tags('div').length;i++)";
-			strScript = strScript + " \t\tif (document.all.tags('div')[i].id == 'item'+countid+'body')";
+			strScript = strScript + " \t\tfor(i=0;i<document.getElementsByTagName('div').length;i++)";
+			strScript = strScript + " \t\tif (document.getElementsByTagName('div')[i].id == 'item'+countid+'body')";
 			strScript = strScript + " \t\t{";
-			strScript = strScript + " \t\t\tobj = document.all.tags('div')[i];";
+			strScript = strScript + " \t\t\tobj = document.getElementsByTagName('div')[i];";
 			strScript = strScript + " \t\t\tobjtop = headHeight * (countid - 1); ";
 			strScript = strScript + " \t\t\t\tif (countid == idnumber)\t";
 			strScript = strScript + " \t\t\t\t{\t\t";
@@ -275,10 +275,10 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + " \t{\t\t\t\t";
 			strScript = strScript + " \t\tidnumber++;\t\t\t\t\t";
 			strScript = strScript + " \t\tcountid = objcount;\t\t\t";
-			strScript = strScript + " \t\tfor(i=document.all.tags('div').length-1;i>=0;i--)\t\t";
-			strScript = strScript + " \t\t\tif (document.all.tags('div')[i].id == 'item'+countid+'body')\t\t";
+			strScript = strScript + " \t\tfor(i=document.getElementsByTagName('div').length-1;i>=0;i--)\t\t";
+			strScript = strScript + " \t\t\tif (document.getElementsByTagName('div')[i].id == 'item'+countid+'body')\t\t";
 			strScript = strScript + " \t\t{\t\t\t";
-			strScript = strScript + " \t\t\t\tobj = document.all.tags('div')[i];\t\t";
+			strScript = strScript + " \t\t\t\tobj = document.getElementsByTagName('div')[i];\t\t";
 			strScript = strScript + " \t\t\t\tobjbuttom = bodyHeight + headHeight * (countid - 2);\t\t";
 			strScript = strScript + " \t\t\t\tif (countid == idnumber)\t\t\t";
 			strScript = strScript + "\t\t\t{\t\t";
@@ -297,7 +297,7 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + "\tcurrentpixelTop=parseInt(obj.style.pixelTop) ;";
 			strScript = strScript + " \tif (currenttop > objtop)\t\t";
 			strScript = strScript + " \t{\t\t\t\t";
-			strScript = strScript + "\tobj.style.top = currenttop - step;\t\t";
+			strScript = strScript + "\tobj.style.top = currenttop - step + 'px';\t\t";
 			strScript = strScript + "\tobj.style.pixelTop=currentpixelTop -step ;";
 			strScript = strScript + " \t\tsetTimeout('moveup('+obj.id+','+objtop+','+ismove+')',1);";
 			strScript = strScript + " \t\treturn;\t\t\t";
@@ -310,7 +310,7 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + "\tcurrentpixelTop=parseInt(obj.style.pixelTop) ;";
 			strScript = strScript + " if (currenttop < objbuttom)";
 			strScript = strScript + " \t{\t\t\t\t\t\t\t\t\t\t\t\t";
-			strScript = strScript + " \t\tobj.style.top = currenttop + step;\t\t\t";
+			strScript = strScript + " \t\tobj.style.top = currenttop + step + 'px';\t\t\t";
 			strScript = strScript + "\t  obj.style.pixelTop=currentpixelTop +step ;";
 			strScript = strScript + " \t\tsetTimeout('movedown('+obj.id+','+objbuttom+','+ismove+')',1)\t;\t";
 			strScript = strScript + " \t\treturn;\t\t\t";
@@ -442,7 +442,7 @@ namespace EntPerson.QyAndRy.Page
 								menucaption = reader["FuncName"].ToString() ;
 			
 								// 绘制第一层节点对象 string head
-								strjs1 = strjs1 + "<div id='item" + i + "body' style='position:absolute; left:0; top:" + itop + "; width:120px; height:" + MenuBodyHeight + "px; z-index:" + (i+1) + "; overflow: hidden;'>";
+								strjs1 = strjs1 + "<div id='item" + i + "body' style='position:absolute; left:0; top:" + itop + "px; width:120px; height:" + MenuBodyHeight + "px; z-index:" + (i+1) + "; overflow: hidden;'>";
 								strjs1 = strjs1 + "<table width='100%' border='0' height='100%' cellpadding='2' cellspacing='0'>";
 								strjs1 = strjs1 + "<tr>";
 								strjs1 = strjs1 + "<td id='item" + i + "head' position='UP' height='" + ( short.Parse (LabHeight) - 2 )+"' class=";
