@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -8,15 +7,6 @@ namespace EntPerson.Tests
 {
 	public class EnterpriseRecordsTests
 	{
-		static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
-
-		static Dictionary<string, string> F(params string[] pairs)
-		{
-			var d = new Dictionary<string, string>();
-			for (int i = 0; i < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
-			return d;
-		}
-
 		// An FJQY enterprise (本地企业) with its enterprise account "qy<n>"; returns its Enterprise_ID.
 		static string NewEnterprise(out int login)
 		{
@@ -25,12 +15,6 @@ namespace EntPerson.Tests
 			Site.Sql("insert into webplat.UserInfo (LoginID, LoginName, Password, UserType, UserVerify) values (@p0, @p1, 'pw', '企业用户', '通过审核')", login, "qy" + login);
 			Site.Sql("insert into scic.qyjbqkb (Enterprise_ID, LoginID, enterp_nam, QyType, QyFl, issue_bz) values (@p0, @p1, @p2, 'FJQY', '本地企业', 1)", id, login, "记录" + login);
 			return id;
-		}
-
-		static Site Admin()
-		{
-			Page start;
-			return Site.SignIn("admin", "admin", out start);
 		}
 
 		// Opens the frame as the start page or the enterprise list links it, clicks the tab and loads the content frame.
@@ -48,23 +32,6 @@ namespace EntPerson.Tests
 			return Tab(site, "QyAndRy/Page/QyEditFrame.aspx?QyType=FJQY&OperateType=ADMIN&Page=JBQK&Enterprise_ID=" + id, tab);
 		}
 
-		static string Row(Page page, string text)
-		{
-			Match m = Regex.Match(page.Html, "<tr>((?:(?!</tr>).)*" + Regex.Escape(text) + ".*?)</tr>", RegexOptions.Singleline);
-			Assert.True(m.Success, "no row " + text + " on " + page);
-			return m.Groups[1].Value;
-		}
-
-		static string Name(string row, string control)
-		{
-			return Regex.Match(row, "name=\"([^\"]*\\$" + control + ")\"").Groups[1].Value;
-		}
-
-		static string DeleteTarget(string row)
-		{
-			return Regex.Match(row, "__doPostBack\\(&#39;([^&]*LinkButton_Delete)&#39;").Groups[1].Value;
-		}
-
 		static string EditLink(Page page, string row)
 		{
 			return new Uri(page.Url, Regex.Match(row, "href=\"([^\"]*)\">编辑").Groups[1].Value.Replace("&amp;", "&")).ToString();
@@ -75,24 +42,24 @@ namespace EntPerson.Tests
 		{
 			int login;
 			string id = NewEnterprise(out login);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page page = EditTab(site, "ZZLB", id);
 			Assert.Contains("value=\"记录" + login + "\"", page.Html);
-			foreach (var q in new[] { F("NONULLDropDownList_MainFlag", "主项", "NONULLDropDownList_type_id", "房屋建筑工程施工总承包", "NONULLDropDownList_level_id", "一级"),
-				F("NONULLDropDownList_MainFlag", "增项", "NONULLDropDownList_type_id", "市政公用工程施工总承包", "NONULLDropDownList_level_id", "二级") })
+			foreach (var q in new[] { Site.F("NONULLDropDownList_MainFlag", "主项", "NONULLDropDownList_type_id", "房屋建筑工程施工总承包", "NONULLDropDownList_level_id", "一级"),
+				Site.F("NONULLDropDownList_MainFlag", "增项", "NONULLDropDownList_type_id", "市政公用工程施工总承包", "NONULLDropDownList_level_id", "二级") })
 				Assert.Contains("保存成功!", site.Submit(site.Submit(page, "BT_New"), "BT_Save", q).Html);
 			page = EditTab(site, "ZZLB", id);
-			Page edit = site.Get(EditLink(page, Row(page, ">增项<")));
+			Page edit = site.Get(EditLink(page, Site.Row(page, ">增项<")));
 			Assert.Contains("<option selected=\"selected\" value=\"二级\">", edit.Html);
-			site.Submit(edit, "BT_Save", F("NONULLDropDownList_level_id", "三级"));
+			site.Submit(edit, "BT_Save", Site.F("NONULLDropDownList_level_id", "三级"));
 			Assert.Equal("三级", Site.Sql("select level_id from scic.qyzzqkb where Enterprise_ID = @p0 and MainFlag = '增项'", id));
 
 			page = EditTab(site, "ZZLB", id);
-			Assert.Contains("更新审核状态操作完成！", site.Submit(page, "BtnVerify", F(Name(Row(page, "主项"), "_CheckBox_qyzz_bz"), "on")).Html);
+			Assert.Contains("更新审核状态操作完成！", site.Submit(page, "BtnVerify", Site.F(Site.Name(Site.Row(page, "主项"), "_CheckBox_qyzz_bz"), "on")).Html);
 			Assert.Equal("admin", Site.Sql("select check_man from scic.qyzzqkb where Enterprise_ID = @p0 and MainFlag = '主项' and issue_bz = 1", id));
 			page = EditTab(site, "ZZLB", id);
-			Assert.Equal("", DeleteTarget(Row(page, "主项")));
-			site.Submit(page, null, null, DeleteTarget(Row(page, ">增项<")));
+			Assert.Equal("", Site.DeleteTarget(Site.Row(page, "主项")));
+			site.Submit(page, null, null, Site.DeleteTarget(Site.Row(page, ">增项<")));
 			Assert.Equal(1L, Site.Sql("select count(*) from scic.qyzzqkb where Enterprise_ID = @p0", id));
 		}
 
@@ -102,10 +69,10 @@ namespace EntPerson.Tests
 			int login;
 			string id = NewEnterprise(out login);
 			Site.Sql("insert into scic.qyzzqkb (Enterprise_ID, MainFlag, type_id, level_id) values (@p0, '主项', '甲', '一级')", id);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page page = EditTab(site, "ZZLB", id);
-			Assert.Contains("至少有一个主项，不能删除！", site.Submit(page, null, null, DeleteTarget(Row(page, "主项"))).Html);
-			Page refused = site.Submit(site.Submit(page, "BT_New"), "BT_Save", F("NONULLDropDownList_MainFlag", "增项"));
+			Assert.Contains("至少有一个主项，不能删除！", site.Submit(page, null, null, Site.DeleteTarget(Site.Row(page, "主项"))).Html);
+			Page refused = site.Submit(site.Submit(page, "BT_New"), "BT_Save", Site.F("NONULLDropDownList_MainFlag", "增项"));
 			Assert.Contains("type_id不能为空！", refused.Html);
 			Assert.DoesNotContain("location=", refused.Html);
 			Assert.Equal(1L, Site.Sql("select count(*) from scic.qyzzqkb where Enterprise_ID = @p0", id));
@@ -116,25 +83,25 @@ namespace EntPerson.Tests
 		{
 			int login;
 			string id = NewEnterprise(out login);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page page = site.Submit(EditTab(site, "GLZS", id), "BT_New");
 			Assert.Contains("enctype=\"multipart/form-data\"", page.Html);
-			page = site.Submit(page, null, F("NONULLDropDownList_zsmc", "安全生产许可证", "TextBox_zsbfdw", "省厅"), "LinkButtonSC");
+			page = site.Submit(page, null, Site.F("NONULLDropDownList_zsmc", "安全生产许可证", "TextBox_zsbfdw", "省厅"), "LinkButtonSC");
 			Assert.Contains("type=\"file\"", page.Html);
-			Assert.Contains("保存成功!", site.Submit(page, "BT_Save", null, null, ("txtUpFile", "zs.gif", Gif)).Html);
+			Assert.Contains("保存成功!", site.Submit(page, "BT_Save", null, null, ("txtUpFile", "zs.gif", Site.Gif)).Html);
 			Assert.Equal(42L, Site.Sql("select zs_FileSize from scic.qyglzsb where Enterprise_ID = @p0 and zs_FileName = 'zs.gif' and zsbfdw = '省厅'", id));
 
 			page = EditTab(site, "GLZS", id);
-			Page look = site.Submit(site.Get(EditLink(page, Row(page, "zs.gif"))), null, null, "LinkButtonLook");
+			Page look = site.Submit(site.Get(EditLink(page, Site.Row(page, "zs.gif"))), null, null, "LinkButtonLook");
 			string src = Regex.Match(look.Html, "<img id=\"Image1\" src=\"([^\"]*)\"").Groups[1].Value;
-			Assert.Equal(Gif, new HttpClient().GetByteArrayAsync(new Uri(look.Url, src)).Result);
+			Assert.Equal(Site.Gif, new HttpClient().GetByteArrayAsync(new Uri(look.Url, src)).Result);
 
 			Site.Sql("insert into scic.qyglzsb (Enterprise_ID, zsmc, zsbfdw) values (@p0, '安全生产许可证', '待删')", id);
 			page = EditTab(site, "GLZS", id);
-			site.Submit(page, "BtnVerify", F(Name(Row(page, "zs.gif"), "_CheckBox_glzs_bz"), "on"));
+			site.Submit(page, "BtnVerify", Site.F(Site.Name(Site.Row(page, "zs.gif"), "_CheckBox_glzs_bz"), "on"));
 			page = EditTab(site, "GLZS", id);
-			Assert.Equal("", DeleteTarget(Row(page, "zs.gif")));
-			site.Submit(page, null, null, DeleteTarget(Row(page, "待删")));
+			Assert.Equal("", Site.DeleteTarget(Site.Row(page, "zs.gif")));
+			site.Submit(page, null, null, Site.DeleteTarget(Site.Row(page, "待删")));
 			Assert.Equal("1/1", Site.Sql("select concat(count(*), '/', sum(issue_bz)) from scic.qyglzsb where Enterprise_ID = @p0", id));
 		}
 
@@ -143,20 +110,20 @@ namespace EntPerson.Tests
 		{
 			int login;
 			string id = NewEnterprise(out login);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page page = EditTab(site, "QYRY", id);
 			foreach (string name in new[] { "文明单位", "待删奖" })
-				site.Submit(site.Submit(page, "btnNew"), "btnSave", F("NONULLTextbox_cred_nam", name, "NONULLTextBox_cred_dat", "2024-03-01", "NONULLDropDownList_cred_dept", "苏州市建设局"));
+				site.Submit(site.Submit(page, "btnNew"), "btnSave", Site.F("NONULLTextbox_cred_nam", name, "NONULLTextBox_cred_dat", "2024-03-01", "NONULLDropDownList_cred_dept", "苏州市建设局"));
 			page = EditTab(site, "QYRY", id);
-			Page edit = site.Get(EditLink(page, Row(page, "文明单位")));
+			Page edit = site.Get(EditLink(page, Site.Row(page, "文明单位")));
 			Assert.Contains("<option selected=\"selected\" value=\"苏州市建设局\">", edit.Html);
-			Assert.Contains("保存成功!", site.Submit(edit, "btnSave", F("Textbox_cred_detail", "年度")).Html);
+			Assert.Contains("保存成功!", site.Submit(edit, "btnSave", Site.F("Textbox_cred_detail", "年度")).Html);
 
 			page = EditTab(site, "QYRY", id);
-			site.Submit(page, "BtnVerify", F(Name(Row(page, "文明单位"), "_CheckBox_pjpy_bz"), "on"));
+			site.Submit(page, "BtnVerify", Site.F(Site.Name(Site.Row(page, "文明单位"), "_CheckBox_pjpy_bz"), "on"));
 			page = EditTab(site, "QYRY", id);
-			Assert.Contains("更新公示状态操作完成！", site.Submit(page, "Btn_Gs", F(Name(Row(page, "文明单位"), "_CheckBox_sfgs_bz"), "on")).Html);
-			site.Submit(page, null, null, DeleteTarget(Row(page, "待删奖")));
+			Assert.Contains("更新公示状态操作完成！", site.Submit(page, "Btn_Gs", Site.F(Site.Name(Site.Row(page, "文明单位"), "_CheckBox_sfgs_bz"), "on")).Html);
+			site.Submit(page, null, null, Site.DeleteTarget(Site.Row(page, "待删奖")));
 			Assert.Equal("年度/1/1", Site.Sql("select concat(cred_detail, '/', issue_bz, '/', sfgs_bz) from scic.pjpyqkb p join scic.prize_enterp e on e.prize_id = p.prize_id where e.Enterprise_ID = @p0", id));
 			Assert.Equal(1L, Site.Sql("select count(*) from scic.prize_enterp where Enterprise_ID = @p0", id));
 		}
@@ -166,26 +133,26 @@ namespace EntPerson.Tests
 		{
 			int login;
 			string id = NewEnterprise(out login);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page page = EditTab(site, "XZCF", id);
 			Assert.Contains("value=\"记录" + login + "\"", page.Html);
 			foreach (string cfzl in new[] { "罚款", "待删罚" })
-				Assert.Contains("保存成功!", site.Submit(site.Submit(page, "btnNew"), "btnSave", F("NONULLTextBox_cfzl", cfzl, "NONULLDropDownList_cfbm", "昆山市建设局", "TextBox_cfrq", "2024-06-01")).Html);
+				Assert.Contains("保存成功!", site.Submit(site.Submit(page, "btnNew"), "btnSave", Site.F("NONULLTextBox_cfzl", cfzl, "NONULLDropDownList_cfbm", "昆山市建设局", "TextBox_cfrq", "2024-06-01")).Html);
 			page = EditTab(site, "XZCF", id);
-			Page edit = site.Get(EditLink(page, Row(page, "罚款")));
+			Page edit = site.Get(EditLink(page, Site.Row(page, "罚款")));
 			Assert.Contains("<option selected=\"selected\" value=\"昆山市建设局\">", edit.Html);
-			site.Submit(edit, "btnSave", F("TextBox_cfqk", "安全"));
+			site.Submit(edit, "btnSave", Site.F("TextBox_cfqk", "安全"));
 
 			page = EditTab(site, "XZCF", id);
-			Assert.Contains("更新审核状态操作完成！", site.Submit(page, "BtnVerify", F(Name(Row(page, "罚款"), "_CheckBox_xzcf_bz"), "on")).Html);
+			Assert.Contains("更新审核状态操作完成！", site.Submit(page, "BtnVerify", Site.F(Site.Name(Site.Row(page, "罚款"), "_CheckBox_xzcf_bz"), "on")).Html);
 			page = EditTab(site, "XZCF", id);
-			Assert.Equal("", DeleteTarget(Row(page, "罚款")));
-			site.Submit(page, "Btn_Gs", F(Name(Row(page, "罚款"), "_CheckBox_sfgs_bz"), "on"));
-			site.Submit(page, null, null, DeleteTarget(Row(page, "待删罚")));
+			Assert.Equal("", Site.DeleteTarget(Site.Row(page, "罚款")));
+			site.Submit(page, "Btn_Gs", Site.F(Site.Name(Site.Row(page, "罚款"), "_CheckBox_sfgs_bz"), "on"));
+			site.Submit(page, null, null, Site.DeleteTarget(Site.Row(page, "待删罚")));
 			Assert.Equal("安全/1/1/admin", Site.Sql("select concat(cfqk, '/', issue_bz, '/', sfgs_bz, '/', check_man) from scic.xzcfqkb x join scic.penalty_enterp e on e.penalty_id = x.penalty_id where e.Enterprise_ID = @p0", id));
 
 			page = EditTab(site, "XZCF", id);
-			site.Submit(page, "BtnVerify", F(Name(Row(page, "罚款"), "_CheckBox_xzcf_bz"), ""));
+			site.Submit(page, "BtnVerify", Site.F(Site.Name(Site.Row(page, "罚款"), "_CheckBox_xzcf_bz"), ""));
 			Assert.Equal("0/0", Site.Sql("select concat(issue_bz, '/', sfgs_bz) from scic.xzcfqkb x join scic.penalty_enterp e on e.penalty_id = x.penalty_id where e.Enterprise_ID = @p0", id));
 		}
 
@@ -225,8 +192,8 @@ namespace EntPerson.Tests
 			Page own = Tab(site, Regex.Match(start.Html, "href=\"(QyAndRy/Page/QyEditFrame[^\"]*)\"").Groups[1].Value.Replace("&amp;", "&"), "ZZLB");
 			Assert.Contains("BT_New", own.Html);
 			Assert.DoesNotContain("BtnVerify", own.Html);
-			Assert.Contains("disabled", Regex.Match(Row(own, "已审"), "<input[^>]*_CheckBox_qyzz_bz[^>]*>").Value);
-			Assert.DoesNotContain("href", Regex.Match(Row(own, "已审"), "<a[^>]*>编辑").Value);
+			Assert.Contains("disabled", Regex.Match(Site.Row(own, "已审"), "<input[^>]*_CheckBox_qyzz_bz[^>]*>").Value);
+			Assert.DoesNotContain("href", Regex.Match(Site.Row(own, "已审"), "<a[^>]*>编辑").Value);
 			Page others = site.Get("QyAndRy/Page/Qyzz_Detail.aspx?QYTYPE=FJQY&Enterprise_ID=" + otherId);
 			Assert.Contains("您没有编辑该企业资质的权限", others.Html);
 			Assert.DoesNotContain("BT_New", others.Html);
@@ -241,7 +208,7 @@ namespace EntPerson.Tests
 		[Fact]
 		public void TheUnfinishedFormsOpenFromTheMenuAndHideTheirButtonsForView()
 		{
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page left = site.Get("QyAndRy/Page/Left.aspx");
 			foreach (string form in new[] { "Qynjqk_Detail.aspx", "Qyjxsb_Detail.aspx", "Qyxy_Detail.aspx" })
 			{

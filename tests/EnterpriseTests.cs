@@ -9,13 +9,6 @@ namespace EntPerson.Tests
 	{
 		static string Stamp() { return (100000 + new Random().Next(800000)).ToString(); }
 
-		static Dictionary<string, string> F(params string[] kv)
-		{
-			var d = new Dictionary<string, string>();
-			for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-			return d;
-		}
-
 		// An enterprise of the given type made in the database; returns its Enterprise_ID.
 		static string NewEnterprise(string stamp, string qyType, int issue, int loginId = 0)
 		{
@@ -29,14 +22,14 @@ namespace EntPerson.Tests
 		static Page RegisterStep1(Site site, string login, string qyFl)
 		{
 			Page page = site.Get("QyAndRy/Page/QyAndRyZc.aspx");
-			return site.Submit(page, "BT_Next", F("NoNullTextBox_loginName", login, "NoNullTextBox_password", "pw", "NoNullTB_password", "pw",
+			return site.Submit(page, "BT_Next", Site.F("NoNullTextBox_loginName", login, "NoNullTextBox_password", "pw", "NoNullTB_password", "pw",
 				"NONULLDropdownlist_QyType", "FJQY", "NONULLDropdownlist_QyFl", qyFl, "NONULLTEXTBOX_enterp_nam", "注册建筑" + login,
 				"NONULLTextbox_detail_add", "前进路1号", "NONULLTextbox_qylxdh", "5551234"));
 		}
 
 		static Dictionary<string, string> Step2(string zzzsh)
 		{
-			return F("NONULLTextbox_Qylxr", "李四", "NONULLDROPDOWNLIST_TYPE_ID", "房屋建筑工程施工总承包", "DROPDOWNLIST_LEVEL_ID", "二级", "NONULLTEXTBOX_zzzsh", zzzsh);
+			return Site.F("NONULLTextbox_Qylxr", "李四", "NONULLDROPDOWNLIST_TYPE_ID", "房屋建筑工程施工总承包", "DROPDOWNLIST_LEVEL_ID", "二级", "NONULLTEXTBOX_zzzsh", zzzsh);
 		}
 
 		static string Row(Page page, string key)
@@ -133,9 +126,9 @@ namespace EntPerson.Tests
 			string login = "gl" + Stamp();
 			Site site = new Site();
 			Page page = site.Get("QyAndRy/Page/QyAndRyZc.aspx");
-			page = site.Submit(page, null, F("NoNullDropDownList_userType", "管理用户"), "NoNullDropDownList_userType");
+			page = site.Submit(page, null, Site.F("NoNullDropDownList_userType", "管理用户"), "NoNullDropDownList_userType");
 			Assert.DoesNotContain("NONULLTEXTBOX_enterp_nam", page.Html);
-			page = site.Submit(page, "BT_Save", F("NoNullTextBox_loginName", login, "NoNullTextBox_password", "pw", "NoNullTB_password", "pw",
+			page = site.Submit(page, "BT_Save", Site.F("NoNullTextBox_loginName", login, "NoNullTextBox_password", "pw", "NoNullTB_password", "pw",
 				"TextBox_userRealName", "王五", "TextBox_OrgName", "建设局"));
 			Assert.Contains("请等待系统管理员审核", page.Html);
 			Assert.Equal("未通过审核", Site.Sql("select UserVerify from webplat.UserInfo where LoginName = @p0 and UserType = '管理用户' and OrgName = '建设局'", login));
@@ -152,14 +145,14 @@ namespace EntPerson.Tests
 			Site site = Site.SignIn("admin", "admin", out start);
 			Page list = site.Get("QyAndRy/Page/Qyjbqk_List.aspx?QyType=KCQY&OperateType=ADMIN");
 			Assert.Contains("勘察企业", list.Html);
-			list = site.Submit(list, "IBSearch", F("TB_enterp_nam", s));
+			list = site.Submit(list, "IBSearch", Site.F("TB_enterp_nam", s));
 			Assert.Contains(id, list.Html);
 			Assert.Contains("QyEditFrame.aspx?QyType=KCQY&amp;OperateType=ADMIN&amp;Page=JBQK&amp;Enterprise_ID=" + id, list.Html);
-			Page done = site.Submit(list, "BtnVerify", F(Name(list, id, "_CheckBox_Qysh"), "on"));
+			Page done = site.Submit(list, "BtnVerify", Site.F(Name(list, id, "_CheckBox_Qysh"), "on"));
 			Assert.Contains("更新审核状态操作完成", done.Html);
 			Assert.Equal(true, Site.Sql("select issue_bz from scic.qyjbqkb where Enterprise_ID = @p0", id));
 			Assert.Equal("1", Convert.ToString(Site.Sql("select check_man from scic.qyjbqkb where Enterprise_ID = @p0", id)));
-			Assert.DoesNotContain(id, site.Submit(done, "IBSearch", F("TB_enterp_nam", s, "DropDownList_Issue_bz", "0")).Html);
+			Assert.DoesNotContain(id, site.Submit(done, "IBSearch", Site.F("TB_enterp_nam", s, "DropDownList_Issue_bz", "0")).Html);
 		}
 
 		[Fact]
@@ -175,7 +168,7 @@ namespace EntPerson.Tests
 			Page start;
 			Site site = Site.SignIn("admin", "admin", out start);
 			Page list = site.Get("QyAndRy/Page/Qyjbqk_List.aspx?QyType=SJQY&OperateType=ADMIN");
-			list = site.Submit(list, "IBSearch", F("TB_enterp_nam", s, "DropDownList_Issue_bz", ""));
+			list = site.Submit(list, "IBSearch", Site.F("TB_enterp_nam", s, "DropDownList_Issue_bz", ""));
 			Assert.Contains("删除该企业将删除与该企业相关的所有资质、人员等信息", list.Html);
 			Assert.DoesNotContain("__doPostBack", Row(list, kept));
 			list = site.Submit(list, null, null, Name(list, id, "LinkButton_Delete"));
@@ -191,17 +184,17 @@ namespace EntPerson.Tests
 			string s = Stamp(), id = NewEnterprise(s, "JLQY", 0);
 			Page start;
 			Site site = Site.SignIn("admin", "admin", out start);
-			Page list = site.Submit(site.Get("QyAndRy/Page/Qyjbqk_List.aspx?QyType=JLQY&OperateType=ADMIN"), "IBSearch", F("TB_enterp_nam", s));
+			Page list = site.Submit(site.Get("QyAndRy/Page/Qyjbqk_List.aspx?QyType=JLQY&OperateType=ADMIN"), "IBSearch", Site.F("TB_enterp_nam", s));
 			string edit = Regex.Match(Row(list, id), "href='(QyEditFrame[^']*)'").Groups[1].Value.Replace("&amp;", "&");
 			Page frame = site.Get("QyAndRy/Page/" + edit);
 			Assert.DoesNotContain("HL_MKSY", frame.Html);
 			Page detail = site.Get("QyAndRy/Page/" + Frame(frame));
 			Assert.Contains("value=\"企业" + s + "\"", detail.Html);
-			detail = site.Submit(detail, null, F("NONULLDropdownlist_QyFl", "外地常驻企业"), "NONULLDropdownlist_QyFl");
+			detail = site.Submit(detail, null, Site.F("NONULLDropdownlist_QyFl", "外地常驻企业"), "NONULLDropdownlist_QyFl");
 			Assert.Contains("NONULLTextbox_address", detail.Html);
-			Page refused = site.Submit(detail, "Button1", F("NONULLTextBox_enterp_nam", ""));
+			Page refused = site.Submit(detail, "Button1", Site.F("NONULLTextBox_enterp_nam", ""));
 			Assert.Contains("enterp_nam不能为空！", refused.Html);
-			var fields = F("NONULLTextBox_enterp_nam", "改名" + s, "NONULLTextBox_zzzsh", "ED" + s, "TextBox_cjywfw", "监理");
+			var fields = Site.F("NONULLTextBox_enterp_nam", "改名" + s, "NONULLTextBox_zzzsh", "ED" + s, "TextBox_cjywfw", "监理");
 			foreach (string f in new[] { "Textbox_address", "TextBox_lxr", "TextBox_lxdh", "Textbox_wtfrxm", "Textbox_wtfrzw", "TextBox_wtfrdh", "TextBox_sqqx" }) fields["NONULL" + f] = "x";
 			Assert.Contains("保存成功!", site.Submit(refused, "Button1", fields).Html);
 			Assert.Equal("改名" + s, Site.Sql("select enterp_nam from scic.qyjbqkb where Enterprise_ID = @p0 and QyFl = '外地常驻企业'", id));
@@ -218,7 +211,7 @@ namespace EntPerson.Tests
 			Page start;
 			Site site = Site.SignIn("admin", "admin", out start);
 			Page detail = site.Get("QyAndRy/Page/Qyjbqk_Detail.aspx?Enterprise_ID=" + id);
-			Assert.Contains("保存成功!", site.Submit(detail, "Button1", F("NONULLDropdownlist_QyType", "SZQY")).Html);
+			Assert.Contains("保存成功!", site.Submit(detail, "Button1", Site.F("NONULLDropdownlist_QyType", "SZQY")).Html);
 			string newId = Convert.ToString(Site.Sql("select Enterprise_ID from scic.qyzzqkb where zzzsh = @p0", "RK" + s));
 			Assert.Matches("^320583SZQY\\d{7}$", newId);
 			Assert.Equal("企业" + s, Site.Sql("select enterp_nam from scic.qyjbqkb where Enterprise_ID = @p0 and QyType = 'SZQY'", newId));
@@ -256,7 +249,7 @@ namespace EntPerson.Tests
 				"insert into scic.wdqyfjxxb (Enterprise_ID, address) values (@p0, @p2)", id, "VW" + s, "驻地" + s);
 			Site site = new Site();
 			Page list = site.Get("QyAndRy/Page/Qyjbqk_List.aspx?QyType=ZBDL&OperateType=VIEW");
-			list = site.Submit(list, "IBSearch", F("TB_enterp_nam", s));
+			list = site.Submit(list, "IBSearch", Site.F("TB_enterp_nam", s));
 			Assert.DoesNotContain("_CheckBox_Qysh", list.Html);
 			Assert.DoesNotContain("LinkButton_Delete", list.Html);
 			string view = Regex.Match(Row(list, id), "href='(QyViewFrame[^']*)'").Groups[1].Value.Replace("&amp;", "&");

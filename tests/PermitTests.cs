@@ -8,8 +8,6 @@ namespace EntPerson.Tests
 {
 	public class PermitTests
 	{
-		static readonly Random random = new Random();
-
 		static string Follow(Page page, string pattern)
 		{
 			Match m = Regex.Match(page.Html, pattern);
@@ -27,7 +25,7 @@ namespace EntPerson.Tests
 		[Fact]
 		public void AnAdministratorPrintsTheVerifiedProjectsPermit()
 		{
-			string id = random.Next(10000000, 99999999).ToString(), name = "许可工程" + id;
+			string id = Site.Random.Next(10000000, 99999999).ToString(), name = "许可工程" + id;
 			Project("T7P" + id, name, 1, null);
 			Project("T7Q" + id, name, 0, null);
 			Page start;
@@ -47,7 +45,7 @@ namespace EntPerson.Tests
 		[Fact]
 		public void ThePermitListFiltersVerifiedProjectsByStateAndPrintsThatQuery()
 		{
-			string id = random.Next(10000000, 99999999).ToString(), name = "许可列表" + id;
+			string id = Site.Random.Next(10000000, 99999999).ToString(), name = "许可列表" + id;
 			Project("T7A" + id, name, 1, null);
 			Project("T7B" + id, name, 1, "2026-01-01");
 			Project("T7C" + id, name, 0, null);

@@ -9,12 +9,10 @@ namespace EntPerson.Tests
 {
 	public class ProjectRecordsTests
 	{
-		static readonly Random random = new Random();
-
 		// A verified project with its two units and two persons; returns its itm_number.
 		static string Project(out string name)
 		{
-			string id = "PR" + random.Next(100000000);
+			string id = "PR" + Site.Random.Next(100000000);
 			name = "记录工程" + id;
 			Site.Sql("insert into scic.cxxmjbqkb (itm_number, gcmc, sgdwid, jldwid, xmjlid, jlgcsid, issue_bz) values (@p0, @p1, concat('SG', @p0), concat('JL', @p0), concat('XM', @p0), concat('GS', @p0), 1)", id, name);
 			return id;
@@ -23,7 +21,7 @@ namespace EntPerson.Tests
 		// An administrator whose role has the given rights ("PJPY:110" = view, edit, no verify).
 		static Site User(params string[] rights)
 		{
-			int id = 5000000 + random.Next(1000000);
+			int id = 5000000 + Site.Random.Next(1000000);
 			Site.Sql("insert into webplat.UserInfo (LoginID, LoginName, Password, UserType, UserVerify) values (@p0, @p1, 'pw', '管理用户', '通过审核');" +
 				"insert into webplat.UserRoles (LoginID, RoleID) values (@p0, @p0)", id, "rec" + id);
 			foreach (string r in rights)
@@ -32,15 +30,9 @@ namespace EntPerson.Tests
 			return Site.SignIn("rec" + id, "pw", out start);
 		}
 
-		static Site Admin()
-		{
-			Page start;
-			return Site.SignIn("admin", "admin", out start);
-		}
-
 		static int NewId(string table, string key)
 		{
-			return Convert.ToInt32(Site.Sql("select coalesce(max(" + key + "), 0) + " + (1 + random.Next(50)) + " from scic." + table));
+			return Convert.ToInt32(Site.Sql("select coalesce(max(" + key + "), 0) + " + (1 + Site.Random.Next(50)) + " from scic." + table));
 		}
 
 		static long Count(string sql, params object[] values)
@@ -59,11 +51,6 @@ namespace EntPerson.Tests
 		static string RowInput(Page page, int key, string control)
 		{
 			return Regex.Match(page.Html, "<td>" + key + "</td>.*?(<(?:input|a) [^>]*" + control + "[^>]*>)", RegexOptions.Singleline).Groups[1].Value;
-		}
-
-		static string Name(string tag)
-		{
-			return Regex.Match(tag, "name=\"([^\"]*)\"").Groups[1].Value;
 		}
 
 		static Dictionary<string, string> Fields(string list)
@@ -98,7 +85,7 @@ namespace EntPerson.Tests
 		public void RecordAndEditARecordInItsPopUp(string kind, string table, string links, string key, string firstRequired, string postBack, string fields, string editField)
 		{
 			string name, project = Project(out name);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page list = site.Get("Cxxm/Page/" + kind + "_ListEdit.aspx?Itm_Number=" + project);
 			Assert.Contains("window.open(this.href", Regex.Match(list.Html, "<a id=\"HLnk_Add" + kind + "\"[^>]*>").Value);
 			Page form = site.Get(new Uri(list.Url, Href(list, "HLnk_Add" + kind)).ToString());
@@ -130,7 +117,7 @@ namespace EntPerson.Tests
 		public void ChoosingAPrizeTypeReloadsThePrizeNames()
 		{
 			string name, project = Project(out name);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page form = site.Get("Cxxm/Page/Pjpy_DetailEdit.aspx?Itm_Number=" + project);
 			Assert.Contains(">扬子杯<", form.Html);
 			form = site.Submit(form, null, new Dictionary<string, string> { { "NONULLDROPDOWNLIST_cred_type", "文明工地" } }, "NONULLDROPDOWNLIST_cred_type");
@@ -150,7 +137,7 @@ namespace EntPerson.Tests
 			Site.Sql("insert into scic." + table + " (" + idCol + ", itm_number, issue_bz, sfgs_bz) values (@p0, @p1, 0, 0);" +
 				"insert into scic." + links + "_enterp (" + idCol + ", Enterprise_ID) values (@p0, 'E');" +
 				"insert into scic." + links + "_person (" + idCol + ", Person_ID) values (@p0, 'P')", id, project);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page list = site.Get("Cxxm/Page/" + kind + "_ListEdit.aspx?Itm_Number=" + project);
 			string delete = RowInput(list, id, "LnkBtn_Delete");
 			Assert.Contains("return confirm(&#39;确定删除吗?&#39;)", delete);
@@ -171,20 +158,20 @@ namespace EntPerson.Tests
 			int id = NewId(table, key);
 			Site.Sql("insert into scic." + table + " (" + key + ", itm_number, issue_bz, sfgs_bz) values (@p0, @p1, 0, 0)", id, project);
 			string flags = "select concat(issue_bz, sfgs_bz) from scic." + table + " where " + key + " = @p0";
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page list = site.Get("Cxxm/Page/" + kind + "_ListEdit.aspx?Itm_Number=" + project);
 			Assert.Contains("disabled", RowInput(list, id, "ChB_Sfgs"));
 
-			list = site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Name(RowInput(list, id, "ChB_Verify")), "on" } });
+			list = site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Site.Name(RowInput(list, id, "ChB_Verify")), "on" } });
 			Assert.Contains("更新审核状态操作完成！", list.Html);
 			Assert.Equal("10", Site.Sql(flags, id));
 			string sfgs = RowInput(list, id, "ChB_Sfgs");
 			Assert.DoesNotContain("disabled", sfgs);
 
-			list = site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Name(sfgs), "on" } });
+			list = site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Site.Name(sfgs), "on" } });
 			Assert.Equal("11", Site.Sql(flags, id));
 
-			site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Name(RowInput(list, id, "ChB_Verify")), "" } });
+			site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Site.Name(RowInput(list, id, "ChB_Verify")), "" } });
 			Assert.Equal("00", Site.Sql(flags, id));
 		}
 
@@ -218,7 +205,7 @@ namespace EntPerson.Tests
 		public void KeepAndVerifyAProjectsContract()
 		{
 			string name, project = Project(out name);
-			Site site = Admin();
+			Site site = Site.Admin();
 			Page list = site.Get("Cxxm/Page/Cxxm_ListEdit.aspx?PageType=HTGL");
 			list = site.Submit(list, "ImgBtn_Search", new Dictionary<string, string> { { "TB_gcmc", name } });
 			Assert.Contains("href=\"Htgl_DetailEdit.aspx?Itm_Number=" + project + "\"", list.Html);

@@ -8,11 +8,9 @@ namespace EntPerson.Tests
 {
 	public class ProjectRegisterTests
 	{
-		static readonly Random random = new Random();
-
 		static string NewId()
 		{
-			return random.Next(10000000, 99999999).ToString();
+			return Site.Random.Next(10000000, 99999999).ToString();
 		}
 
 		// The absolute URL of the first link whose href matches the pattern.
@@ -62,11 +60,6 @@ namespace EntPerson.Tests
 			Match m = Regex.Match(page.Html, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;&#39;\\)\">选择</a></td><td>" + key + "</td>");
 			Assert.True(m.Success, "no row " + key + " in " + page);
 			return m.Groups[1].Value;
-		}
-
-		static string Name(string tag)
-		{
-			return Regex.Match(tag, "name=\"([^\"]*)\"").Groups[1].Value;
 		}
 
 		static string PostBackTarget(string tag)
@@ -181,7 +174,7 @@ namespace EntPerson.Tests
 			Page list;
 			Site site = OpenList("admin", "admin", out list);
 			list = Search(site, list, name);
-			Page verified = site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Name(RowControl(list, a, "ChB_Verify")), "on" } });
+			Page verified = site.Submit(list, "Btn_SaveVerify", new Dictionary<string, string> { { Site.Name(RowControl(list, a, "ChB_Verify")), "on" } });
 			Assert.StartsWith("<script>alert(\"更新审核状态操作完成！\");</script>", verified.Html);
 			Assert.Equal("10", Site.Sql("select concat((select issue_bz from scic.cxxmjbqkb where itm_number = @p0), (select issue_bz from scic.cxxmjbqkb where itm_number = @p1))", a, b).ToString());
 			Assert.Contains("href=\"Sgxkz_DetailPrint.aspx?Itm_Number=" + a, RowControl(verified, a, "HLnk_Print"));
@@ -197,7 +190,7 @@ namespace EntPerson.Tests
 		public void RightsDecideWhatTheListOffers()
 		{
 			string id = NewId(), name = "权限工程" + id, firm = "T4QY" + id;
-			int login = 30000000 + random.Next(10000000);
+			int login = 30000000 + Site.Random.Next(10000000);
 			Site.Sql("insert into webplat.UserInfo (LoginID, LoginName, Password, UserType, UserVerify) values (@p0, @p1, 'pw', '管理用户', '通过审核'), (@p0 + 1, @p2, 'pw', '企业用户', '通过审核'), (@p0 + 2, @p3, 'pw', '管理用户', '通过审核');" +
 				"insert into webplat.UserRoles (LoginID, RoleID) values (@p0, @p0); insert into webplat.Cxxm_RoleRights values (@p0, 'XMDJ', 1, 1, 0);" +
 				"insert into scic.qyjbqkb (Enterprise_ID, LoginID, enterp_nam, QyType, issue_bz) values (@p4, @p0 + 1, 'QY', 'FJQY', 1)", login, "t4e" + id, "t4q" + id, "t4n" + id, firm);

@@ -8,11 +8,9 @@ namespace EntPerson.Tests
 {
 	public class PublicViewTests
 	{
-		static readonly Random random = new Random();
-
 		static string NewId()
 		{
-			return (100000 + random.Next(900000)).ToString();
+			return (100000 + Site.Random.Next(900000)).ToString();
 		}
 
 		// A construction firm FJQY+id with its manager (of the given type) and a supervisor JLQY+id.

@@ -1,5 +1,5 @@
 // The one test helper: a browser-like session against the running site (tools/run.sh test sets
-// ENTPERSON_URL and ENTPERSON_DB), plus direct access to the databases for setting up rows.
+// ENTPERSON_URL and ENTPERSON_DB), direct access to the databases for setting up rows, and the small helpers several test files share.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using MySqlConnector;
+using Xunit;
 
 namespace EntPerson.Tests
 {
@@ -26,6 +27,53 @@ namespace EntPerson.Tests
 		public Site()
 		{
 			client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(BaseUrl) };
+		}
+
+		/// <summary>A 1×1 GIF for the upload fields.</summary>
+		public static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
+
+		/// <summary>The one random source for test ids.</summary>
+		public static readonly Random Random = new Random();
+
+		/// <summary>Form fields from name, value, name, value, ….</summary>
+		public static Dictionary<string, string> F(params string[] pairs)
+		{
+			var d = new Dictionary<string, string>();
+			for (int i = 0; i < pairs.Length; i += 2) d[pairs[i]] = pairs[i + 1];
+			return d;
+		}
+
+		/// <summary>A new session signed in as admin.</summary>
+		public static Site Admin()
+		{
+			Page start;
+			return SignIn("admin", "admin", out start);
+		}
+
+		/// <summary>The inside of the first table row that contains the text.</summary>
+		public static string Row(Page page, string text)
+		{
+			Match m = Regex.Match(page.Html, "<tr>((?:(?!</tr>).)*" + Regex.Escape(text) + ".*?)</tr>", RegexOptions.Singleline);
+			Assert.True(m.Success, "no row " + text + " on " + page);
+			return m.Groups[1].Value;
+		}
+
+		/// <summary>The name of the grid control in the row whose name ends in $control.</summary>
+		public static string Name(string row, string control)
+		{
+			return Regex.Match(row, "name=\"([^\"]*\\$" + control + ")\"").Groups[1].Value;
+		}
+
+		/// <summary>The name attribute of a tag.</summary>
+		public static string Name(string tag)
+		{
+			return Regex.Match(tag, "name=\"([^\"]*)\"").Groups[1].Value;
+		}
+
+		/// <summary>The __EVENTTARGET of the row's LinkButton_Delete ("" when there is none).</summary>
+		public static string DeleteTarget(string row)
+		{
+			return Regex.Match(row, "__doPostBack\\(&#39;([^&]*LinkButton_Delete)&#39;").Groups[1].Value;
 		}
 
 		/// <summary>A new session signed in through PublicLogin.aspx; returns the page it lands on.</summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -9,13 +8,6 @@ namespace EntPerson.Tests
 	// Supervision companies (单项进市监理企业): their projects, project teams and the project picker.
 	public class SupervisionTests
 	{
-		static Dictionary<string, string> F(params string[] kv)
-		{
-			var d = new Dictionary<string, string>();
-			for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-			return d;
-		}
-
 		// A reviewed 单项进市 supervision company with one unreviewed ZCJL person "总监<n>"; returns its Enterprise_ID.
 		static string Company(out string n, int loginId = 0)
 		{
@@ -65,7 +57,7 @@ namespace EntPerson.Tests
 			Page list = site.Get(new Uri(frame.Url, Regex.Match(frame.Html, "<iframe[^>]*src=\"([^\"]*)\"").Groups[1].Value).ToString());
 			Assert.Contains("删" + n, list.Html);
 
-			list = site.Submit(list, "Btn_SaveVerify", F("PDGrd_Jlqyxm$ctl01$ChB_Verify", "on"));
+			list = site.Submit(list, "Btn_SaveVerify", Site.F("PDGrd_Jlqyxm$ctl01$ChB_Verify", "on"));
 			Assert.Contains("更新审核状态操作完成！", list.Html);
 			Assert.Equal("1", Count("select issue_bz + 0 from scic.jlqyxmb where RecID = @p0", kept));
 
@@ -88,7 +80,7 @@ namespace EntPerson.Tests
 			Page picked = site.Submit(site.Submit(picker, null, null, "PDGrd_Person$ctl01$ctl00"), "Btn_Save");
 			Assert.Contains("Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='320583ZCJL" + n + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='总监" + n + "'", picked.Html);
 
-			Page saved = site.Submit(form, "Btn_Save", F("NONULLTEXTBOX_gcmc", "监项" + n, "NONULLTEXTBOX_jsdw", "建设甲", "NONULLTEXTBOX_gdlxdh", "5551",
+			Page saved = site.Submit(form, "Btn_Save", Site.F("NONULLTEXTBOX_gcmc", "监项" + n, "NONULLTEXTBOX_jsdw", "建设甲", "NONULLTEXTBOX_gdlxdh", "5551",
 				"DROPDOWNLIST_zjzy", "房屋建筑工程", "TEXTBOX_jlgcsid", "320583ZCJL" + n, "TEXTBOX_jldwfzr", "总监" + n));
 			Assert.Contains("保存成功！请点击编辑添加监理组其他成员！", saved.Html);
 			Assert.Contains("window.opener.document.location='Jlqyxm_ListEdit.aspx?Enterprise_ID=" + id + "'", saved.Html);
@@ -96,7 +88,7 @@ namespace EntPerson.Tests
 
 			Page edit = site.Get(Href(site.Get("QyAndRy/Page/Jlqyxm_ListEdit.aspx?Enterprise_ID=" + id), "PDGrd_Jlqyxm_ctl01_HLnk_Edit_0"));
 			Assert.Contains("value=\"监项" + n + "\"", edit.Html);
-			Assert.Contains("保存成功！", site.Submit(edit, "Btn_Save", F("NONULLTEXTBOX_jsdw", "建设乙")).Html);
+			Assert.Contains("保存成功！", site.Submit(edit, "Btn_Save", Site.F("NONULLTEXTBOX_jsdw", "建设乙")).Html);
 			Assert.Equal("建设乙", Count("select jsdw from scic.jlqyxmb where Enterprise_ID = @p0", id));
 		}
 
@@ -112,7 +104,7 @@ namespace EntPerson.Tests
 			Assert.Contains("SelectPerson.aspx?NotVerify=1&RyType=ZCJL&Enterprise_ID=" + id, Opened(site.Submit(member, null, null, "LnkBtn_Zj")));
 
 			string back = "window.opener.document.location='Jlzcy_ListEdit.aspx?RecID=" + rec + "&Enterprise_ID=" + id + "'";
-			Page saved = site.Submit(member, "Btn_Save", F("TEXTBOX_jlgcsid", "320583ZCJL" + n, "TEXTBOX_jldwfzr", "总监" + n,
+			Page saved = site.Submit(member, "Btn_Save", Site.F("TEXTBOX_jlgcsid", "320583ZCJL" + n, "TEXTBOX_jldwfzr", "总监" + n,
 				"NONULLDROPDOWNLIST_mana_qualitype", "国家注册监理工程师", "NONULLDROPDOWNLIST_mana_zw", "总监"));
 			Assert.Contains("保存成功！", saved.Html);
 			Assert.Contains(back, saved.Html);
@@ -120,7 +112,7 @@ namespace EntPerson.Tests
 			team = site.Get("QyAndRy/Page/Jlzcy_ListEdit.aspx?RecID=" + rec + "&Enterprise_ID=" + id);
 			Assert.Contains("总监" + n, team.Html);
 			member = site.Get(Href(team, "PDGrd_Jlzcy_ctl01_HLnk_Edit_0"));
-			Assert.Contains(back, site.Submit(member, "Btn_Save", F("NONULLDROPDOWNLIST_mana_zw", "监理员")).Html);
+			Assert.Contains(back, site.Submit(member, "Btn_Save", Site.F("NONULLDROPDOWNLIST_mana_zw", "监理员")).Html);
 			Assert.Equal("监理员", Count("select mana_zw from scic.jlzcyb where RecID = @p0", rec));
 			Assert.Contains(back, site.Submit(member, "Btn_Cancel").Html);
 
@@ -137,7 +129,7 @@ namespace EntPerson.Tests
 			int rec = Project(id, "已审" + n, 1);
 			Project(id, "未审" + n, 0);
 			Site.Sql("insert into scic.jlzcyb (RecID, jldwfzr, mana_zw) values (@p0, @p1, '监理员')", rec, "组员" + n);
-			Page form = site.Submit(site.Get("Cxxm/Page/Cxxm_DetailEdit.aspx"), null, F("TEXTBOX_jldwid", id), "LnkBtnZj");
+			Page form = site.Submit(site.Get("Cxxm/Page/Cxxm_DetailEdit.aspx"), null, Site.F("TEXTBOX_jldwid", id), "LnkBtnZj");
 			Page picker = site.Get(Opened(form));
 			Assert.Contains("已审" + n, picker.Html);
 			Assert.DoesNotContain("未审" + n, picker.Html);
@@ -145,7 +137,7 @@ namespace EntPerson.Tests
 			Assert.Contains("Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='ZJ9';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='总监';" +
 				"opener.document.Form_Cxxm_Detail.TB_RecID.value='" + rec + "';window.close();", picked.Html);
 
-			Page saved = site.Submit(form, "Btn_Save", F("NONULLTEXTBOX_gcmc", "登记" + n, "NONULLTEXTBOX_gcdd", "前进路", "NONULLDROPDOWNLIST_gclb", "房屋建筑工程",
+			Page saved = site.Submit(form, "Btn_Save", Site.F("NONULLTEXTBOX_gcmc", "登记" + n, "NONULLTEXTBOX_gcdd", "前进路", "NONULLDROPDOWNLIST_gclb", "房屋建筑工程",
 				"NONULLDROPDOWNLIST_tzlb", "政府投资", "NONULLDROPDOWNLIST_ssxz", "玉山镇", "NONULLTEXTBOX_zj", "100", "NONULLTEXTBOX_htgq", "300",
 				"NONULLTEXTBOX_kgrq", "2024-1-1", "NONULLTEXTBOX_jgrq", "2024-12-1", "NONULLTEXTBOX_sgdwid", "S" + n, "NONULLTEXTBOX_sgdw", "施工",
 				"NONULLTEXTBOX_xmjlid", "X" + n, "NONULLTEXTBOX_xmjl", "经理", "TEXTBOX_jldw", "监理" + n, "TEXTBOX_jlgcsid", "ZJ9", "TEXTBOX_jldwfzr", "总监", "TB_RecID", rec.ToString()));
@@ -165,12 +157,12 @@ namespace EntPerson.Tests
 			Site site = Site.SignIn("admin", "admin", out start);
 			string n, id = Company(out n);
 			Page project = site.Get("QyAndRy/Page/Jlzcy_ListEdit.aspx?Enterprise_ID=" + id);
-			Assert.Contains("<script>alert(\"gcmc不能为空！\");</script>", site.Submit(project, "Btn_Save", F("NONULLTEXTBOX_jsdw", "建设")).Html);
+			Assert.Contains("<script>alert(\"gcmc不能为空！\");</script>", site.Submit(project, "Btn_Save", Site.F("NONULLTEXTBOX_jsdw", "建设")).Html);
 			Assert.Equal("0", Count("select count(*) from scic.jlqyxmb where Enterprise_ID = @p0", id));
 
 			int rec = Project(id, "监项" + n, 0);
 			Page member = site.Get("QyAndRy/Page/Jlzcy_DetailEdit.aspx?Enterprise_ID=" + id + "&RecID=" + rec);
-			Page refused = site.Submit(member, "Btn_Save", F("TEXTBOX_jldwfzr", "某人", "NONULLDROPDOWNLIST_mana_zw", "总监"));
+			Page refused = site.Submit(member, "Btn_Save", Site.F("TEXTBOX_jldwfzr", "某人", "NONULLDROPDOWNLIST_mana_zw", "总监"));
 			Assert.Contains("<script>alert(\"mana_qualitype不能为空！\");</script>", refused.Html);
 			Assert.DoesNotContain("window.opener", refused.Html);
 			Assert.Equal("0", Count("select count(*) from scic.jlzcyb where RecID = @p0", rec));
