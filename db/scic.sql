@@ -285,19 +285,7 @@ CREATE TABLE zlsgqkb (
   PRIMARY KEY (accident_id),
   KEY ix_zlsg_itm (itm_number)
 );
-CREATE TABLE aqsgqkb (
-  accident_id INT          NOT NULL,
-  itm_number  VARCHAR(20)  NULL,
-  sgbt        VARCHAR(200) NULL,
-  sgfsrq      DATETIME     NULL,
-  sgfsdd      VARCHAR(200) NULL,
-  djbm        VARCHAR(100) NULL,
-  sgms        TEXT         NULL,
-  issue_bz    TINYINT(1)   NOT NULL DEFAULT 0,
-  sfgs_bz     TINYINT(1)   NOT NULL DEFAULT 0,
-  PRIMARY KEY (accident_id),
-  KEY ix_aqsg_itm (itm_number)
-);
+CREATE TABLE aqsgqkb LIKE zlsgqkb;
 
 -- Link tables: the same (id, '') pair may be inserted twice -> surrogate key LinkNo.
 CREATE TABLE prize_enterp (
@@ -336,18 +324,8 @@ CREATE TABLE zlaccident_person (
   LinkNo      INT         NOT NULL AUTO_INCREMENT,
   PRIMARY KEY (LinkNo), KEY ix_zp_acc (accident_id), KEY ix_zp_person (Person_ID)
 );
-CREATE TABLE aqaccident_enterp (
-  accident_id   INT         NOT NULL,
-  Enterprise_ID VARCHAR(20) NOT NULL,
-  LinkNo        INT         NOT NULL AUTO_INCREMENT,
-  PRIMARY KEY (LinkNo), KEY ix_ae_acc (accident_id), KEY ix_ae_ent (Enterprise_ID)
-);
-CREATE TABLE aqaccident_person (
-  accident_id INT         NOT NULL,
-  Person_ID   VARCHAR(20) NOT NULL,
-  LinkNo      INT         NOT NULL AUTO_INCREMENT,
-  PRIMARY KEY (LinkNo), KEY ix_ap_acc (accident_id), KEY ix_ap_person (Person_ID)
-);
+CREATE TABLE aqaccident_enterp LIKE zlaccident_enterp;
+CREATE TABLE aqaccident_person LIKE zlaccident_person;
 
 -- 监理企业项目 (单项进市监理企业) and its 监理组成员.
 CREATE TABLE jlqyxmb (
