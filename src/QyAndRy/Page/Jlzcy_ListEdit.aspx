@@ -15,7 +15,7 @@
 	</table>
 	</asp:PlaceHolder>
 	<asp:Button id="Btn_Save" runat="server" Text="保存" /> <asp:Button id="Btn_Cancel" runat="server" Text="取消" />
-	<p><asp:HyperLink id="HLnk_AddJlzcy" runat="server" Target="_blank" Text="添加监理组成员" /></p>
+	<p><asp:HyperLink id="HLnk_AddJlzcy" runat="server" Text="添加监理组成员" onclick="window.open(this.href,'','width=640,height=480');return false;" /></p>
 	<sky:PowerDataGrid id="PDGrd_Jlzcy" runat="server" AutoGenerateColumns="false">
 		<Columns>
 			<asp:BoundColumn DataField="InnerNo" HeaderText="编号" />
@@ -23,7 +23,7 @@
 			<asp:BoundColumn DataField="jldwfzr" HeaderText="姓名" />
 			<asp:BoundColumn DataField="mana_qualitype" HeaderText="资格" />
 			<asp:BoundColumn DataField="mana_zw" HeaderText="职务" />
-			<asp:TemplateColumn HeaderText="编辑"><ItemTemplate><asp:HyperLink id="HLnk_Edit" runat="server" Target="_blank" Text="编辑" NavigateUrl='<%# "Jlzcy_DetailEdit.aspx?InnerNo=" + DataBinder.Eval(Container.DataItem, "InnerNo") + "&RecID=" + DataBinder.Eval(Container.DataItem, "RecID") + "&Enterprise_ID=" + objJlzcy_ListEditBLL.Enterprise_ID %>' /></ItemTemplate></asp:TemplateColumn>
+			<asp:TemplateColumn HeaderText="编辑"><ItemTemplate><asp:HyperLink id="HLnk_Edit" runat="server" Text="编辑" onclick="window.open(this.href,'','width=640,height=480');return false;" NavigateUrl='<%# "Jlzcy_DetailEdit.aspx?InnerNo=" + DataBinder.Eval(Container.DataItem, "InnerNo") + "&RecID=" + DataBinder.Eval(Container.DataItem, "RecID") + "&Enterprise_ID=" + objJlzcy_ListEditBLL.Enterprise_ID %>' /></ItemTemplate></asp:TemplateColumn>
 			<asp:TemplateColumn HeaderText="删除"><ItemTemplate><asp:LinkButton id="LnkBtn_Delete" runat="server" CommandName="Delete" Text="删除" /></ItemTemplate></asp:TemplateColumn>
 		</Columns>
 	</sky:PowerDataGrid>
