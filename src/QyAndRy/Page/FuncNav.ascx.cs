@@ -107,17 +107,17 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + "}  ";
 			strScript = strScript + "function SetArrows()  ";
 			strScript = strScript + "{  ";
-			strScript = strScript + "\tdocument.all[\"OB_SlideUp\"].style.pixelTop=parseInt(this.currentFolder)*22+5; ";
-			strScript = strScript + "\tdocument.all[\"OB_SlideUp\"].style.pixelLeft=120-document.all[\"OB_SlideUp\"].width-10;   ";
-			strScript = strScript + "\tdocument.all[\"OB_SlideDown\"].style.pixelTop=parseInt(this.currentFolder)*22+" + MenuBodyHeight + "-document.all[\"OB_SlideDown\"].height-30;  ";
-			strScript = strScript + "\tdocument.all[\"OB_SlideDown\"].style.pixelLeft=120-document.all[\"OB_SlideDown\"].width-10;  ";
+			strScript = strScript + "\tdocument.all[\"OB_SlideUp\"].style.top=parseInt(this.currentFolder)*22+5+'px'; ";
+			strScript = strScript + "\tdocument.all[\"OB_SlideUp\"].style.left=120-document.all[\"OB_SlideUp\"].width-10+'px';   ";
+			strScript = strScript + "\tdocument.all[\"OB_SlideDown\"].style.top=parseInt(this.currentFolder)*22+" + MenuBodyHeight + "-document.all[\"OB_SlideDown\"].height-30+'px';  ";
+			strScript = strScript + "\tdocument.all[\"OB_SlideDown\"].style.left=120-document.all[\"OB_SlideDown\"].width-10+'px';  ";
 			strScript = strScript + "\tvar folder=document.all[\"menu\"+this.currentFolder+\"body\"].style;  ";
 			strScript = strScript + "\tvar startTop=parseInt(this.currentFolder)*22;  ";
 			strScript = strScript + "\tif(parseInt(folder.top)+22*parseInt(this.currentFolder)<parseInt(startTop))  ";
 			strScript = strScript + "\t\tdocument.all[\"OB_SlideUp\"].style.visibility=\"visible\"; ";
 			strScript = strScript + "\telse\t";
 			strScript = strScript + "\t\tdocument.all[\"OB_SlideUp\"].style.visibility=\"hidden\";  ";
-			strScript = strScript + "\tif(folder.pixelHeight-(parseInt(startTop)-parseInt(folder.top))>150 ) ";
+			strScript = strScript + "\tif(parseInt(folder.height)-(parseInt(startTop)-parseInt(folder.top))>150 ) ";
 			strScript = strScript + "\t\tdocument.all[\"OB_SlideDown\"].style.visibility=\"visible\";  ";
 			strScript = strScript + "\telse\t";
 			strScript = strScript + "\t\tdocument.all[\"OB_SlideDown\"].style.visibility=\"hidden\";  ";
@@ -166,8 +166,8 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + " }  ";
 			strScript = strScript + " function SlideItemsAction(value)   ";
 			strScript = strScript + " {   ";
-			strScript = strScript + "  document.all[\"menu\"+this.currentFolder+\"body\"].style.pixelTop+=value;  ";
-			strScript = strScript + "  filter = /rect\\((\\d*)px (\\d*)px (\\d*)px (\\d*)px\\)/;  ";
+			strScript = strScript + "  var folderStyle=document.all[\"menu\"+this.currentFolder+\"body\"].style; folderStyle.top=parseInt(folderStyle.top)+value+'px';  ";
+			strScript = strScript + "  filter = /rect\\((\\d*)px,? (\\d*)px,? (\\d*)px,? (\\d*)px\\)/;  ";
 			strScript = strScript + " var clipString=document.all[\"menu\"+this.currentFolder+\"body\"].style.clip;  ";
 			strScript = strScript + " var clip=clipString.match(filter);  ";
 			strScript = strScript + " this.ClipFolder(this.currentFolder,(parseInt(clip[1])-value),parseInt(clip[2]),(parseInt(clip[3])-value),parseInt(clip[4]));  ";
@@ -179,7 +179,7 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + " }    ";
 			strScript = strScript + "  function ClipFolder(folder,top,right,bottom,left)  ";
 			strScript = strScript + " {  ";
-			strScript = strScript + " document.all[\"menu\"+folder+\"body\"].style.clip=clip='rect('+top+' '+right+' '+bottom+' '+left+')';";
+			strScript = strScript + " document.all[\"menu\"+folder+\"body\"].style.clip=clip='rect('+top+'px '+right+'px '+bottom+'px '+left+'px)';";
 			strScript = strScript + " }  ";
 			strScript = strScript + " function Mousein(obj) ";
 			strScript = strScript + "  { obj.className='headtd3'; ";
@@ -326,8 +326,8 @@ namespace EntPerson.QyAndRy.Page
 			strScript = strScript + ".bodytd  {  background: #" + MenuColor + "; border: 0px outset; border-color: #" + MenuSunColor + " #" + MenuDarkColor + " #" + MenuDarkColor + " #" + MenuSunColor + "; font-size: 9pt}</style>";
 
 			strScript = strScript + "<div id='mainboard' style='position:absolute; left:2px; top:2px; width:120px; height:" + MenuHeight + "px; z-index:1; overflow: hidden;clip:rect(0,120,1800,0); background: #" + MenuColor + ";'> ";
-			strScript = strScript + " <img  id='OB_SlideUp' height='15' width='15' src='../../Images/QyAndRy/arrowup.gif' style='position:absolute;top:0;left:0;cursor:hand;visibility:hidden;z-index:500' onMouseUp='ArrowSelected(this)' onMouseDown='ArrowClicked(this)' onMouseOver='OverArrow(this)' onMouseOut='OutArrow(this)'>";
-			strScript = strScript + " <img   id='OB_SlideDown' height='15' width='15' src='../../Images/QyAndRy/arrowdown.gif' style='position:absolute;top:0;left:0;cursor:hand;visibility:hidden;z-index:500' onMouseUp='ArrowSelected(this)' onMouseDown='ArrowClicked(this)' onMouseOver='OverArrow(this)' onMouseOut='OutArrow(this)'>";
+			strScript = strScript + " <img  id='OB_SlideUp' alt='上' height='15' width='15' src='../../Images/QyAndRy/arrowup.gif' style='position:absolute;top:0;left:0;cursor:hand;visibility:hidden;z-index:500' onMouseUp='ArrowSelected(this)' onMouseDown='ArrowClicked(this)' onMouseOver='OverArrow(this)' onMouseOut='OutArrow(this)'>";
+			strScript = strScript + " <img   id='OB_SlideDown' alt='下' height='15' width='15' src='../../Images/QyAndRy/arrowdown.gif' style='position:absolute;top:0;left:0;cursor:hand;visibility:hidden;z-index:500' onMouseUp='ArrowSelected(this)' onMouseDown='ArrowClicked(this)' onMouseOver='OverArrow(this)' onMouseOut='OutArrow(this)'>";
 			#endregion
 
 			return strScript ;
@@ -476,7 +476,7 @@ namespace EntPerson.QyAndRy.Page
 								item_height = j* 44 ;
 								
 								strjs1 = strjs1 + "<DIV id='menu" + i + "body' style='position:absolute;left:0;top:" + ihtop.ToString()
-									+ ";width:120;height:" + item_height.ToString() + ";z-index:" + i.ToString() + ";clip:rect(0 120 344 0);'>";
+									+ "px;width:120;height:" + item_height.ToString() + "px;z-index:" + i.ToString() + ";clip:rect(0 120px 344px 0);'>";
 						
 								// 获取二层框架对象数据
 								strnextsql = "select FuncCode,FuncName,FuncUrl  from xpGrid_Functions where FuncParent='" + menuname.Replace("'", "''") + "' order by FuncCode";

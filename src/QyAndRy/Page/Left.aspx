@@ -3,7 +3,7 @@
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8"><title>菜单</title></head>
-<body>
+<body onload="Start()">
 <form id="Form1" method="post" runat="server">
 	<uc:FuncNav id="FuncNav1" runat="server" />
 </form>
