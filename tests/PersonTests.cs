@@ -314,5 +314,16 @@ namespace EntPerson.Tests
 			Assert.DoesNotContain("禁" + n, view.Html);
 			Assert.Contains("你无权查看该信息！", Tab(site, PersonFrame("RyViewFrame", person, id, "XMJL"), "HL_Ry_DDQK").Html);
 		}
+
+		[Fact]
+		public void AnEnterpriseWithoutViewRightsShowsNoCertificates()
+		{
+			string n = Stamp(), id = NewEnterprise(n, "其他");
+			string person = NewPerson(id, "XMJL", "禁" + n);
+			Site.Sql("insert into scic.ryglzsb (Person_ID, zsmc, zsbfdw) values (@p0, '岗位证书', @p1)", person, "证" + n);
+			Page view = Tab(new Site(), PersonFrame("RyViewFrame", person, id, "XMJL"), "HL_Ry_GLZS");
+			Assert.Contains("您没有权限查看该信息", view.Html);
+			Assert.DoesNotContain("证" + n, view.Html);
+		}
 	}
 }

@@ -64,8 +64,14 @@ namespace EntPerson.QyAndRy.Page
 
         private void LinkButtonLook_Click(object sender, System.EventArgs e)
         {
+            if (!objQyAndRyUserView.HasViewRight)
+                return;
             PanelTemp.Visible = true;
-            this.dr = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb").Tables["ryglzsb"].Rows[0];
+            DataSet objQyDs = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb");
+            if (objQyDs.Tables["ryglzsb"].Rows.Count <= 0)
+                objQyDs.Tables["ryglzsb"].Rows.Add(objQyDs.Tables["ryglzsb"].NewRow());
+
+            this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
             if (!this.CheckImageExist())
             {
                 Label_Error.Visible = true;
@@ -98,7 +104,11 @@ namespace EntPerson.QyAndRy.Page
                     if (InnerNo != "")
                     {
                         PanelTemp.Visible = true;
-                        this.dr = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb").Tables["ryglzsb"].Rows[0];
+                        objQyDs = objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb");
+                        if (objQyDs.Tables["ryglzsb"].Rows.Count <= 0)
+                            objQyDs.Tables["ryglzsb"].Rows.Add(objQyDs.Tables["ryglzsb"].NewRow());
+
+                        this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
                     }
                     else
                     {
@@ -108,11 +118,11 @@ namespace EntPerson.QyAndRy.Page
 
                         this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
                     }
+                    SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50, 
+                                                    strporderId, MyDataGrid);
                 }
                 else
                     Response.Write("<script>alert(\"您没有权限查看该信息\");window.close();</script>");               
-                SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50, 
-                                                strporderId, MyDataGrid);
             }
         }
 
