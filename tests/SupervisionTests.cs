@@ -151,6 +151,19 @@ namespace EntPerson.Tests
 		}
 
 		[Fact]
+		public void SavingThePickerWithoutAPickLeavesItOpenAndAPickedNameKeepsItsQuote()
+		{
+			Site site = Site.Admin();
+			string n, id = Company(out n);
+			int rec = Project(id, "已审" + n, 1);
+			Site.Sql("update scic.jlqyxmb set jldwfzr = @p1 where RecID = @p0", rec, "O'Neil");
+			Page picker = site.Get(Opened(site.Submit(site.Get("Cxxm/Page/Cxxm_DetailEdit.aspx"), null, Site.F("TEXTBOX_jldwid", id), "LnkBtnZj")));
+			Assert.DoesNotContain("window.close", site.Submit(picker, "Btn_Save").Html);
+			Page picked = site.Submit(site.Submit(picker, null, null, "PDGrd_Jlqyxm$ctl01$ctl00"), "Btn_Save");
+			Assert.Contains("TEXTBOX_jldwfzr.value='O\\u0027Neil';", picked.Html);
+		}
+
+		[Fact]
 		public void AnEmptyRequiredFieldIsNamedAndNothingIsWritten()
 		{
 			Page start;

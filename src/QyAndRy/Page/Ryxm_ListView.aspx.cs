@@ -27,10 +27,12 @@ namespace EntPerson.QyAndRy.Page
 
         private void Btn_Save_Click(object sender, System.EventArgs e)
         {
+            if (this.PDGrd_Jlqyxm.SelectedItem == null)
+                return;
             string strJS;
-            strJS = "<script>opener.document.Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='" + this.PDGrd_Jlqyxm.SelectedItem.Cells[5].Text;
-            strJS += "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='" + this.PDGrd_Jlqyxm.SelectedItem.Cells[6].Text;
-            strJS += "';opener.document.Form_Cxxm_Detail.TB_RecID.value='" + this.PDGrd_Jlqyxm.SelectedItem.Cells[0].Text;
+            strJS = "<script>opener.document.Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(this.PDGrd_Jlqyxm.SelectedItem.Cells[5].Text));
+            strJS += "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(this.PDGrd_Jlqyxm.SelectedItem.Cells[6].Text));
+            strJS += "';opener.document.Form_Cxxm_Detail.TB_RecID.value='" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlDecode(this.PDGrd_Jlqyxm.SelectedItem.Cells[0].Text));
             strJS += "';window.close();</script>";
             Response.Write(strJS);
         }
