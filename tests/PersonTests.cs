@@ -260,6 +260,7 @@ namespace EntPerson.Tests
 			Page pick = Follow(site, list, Regex.Match(Site.Row(list, person), "window.open\\(&quot;([^&]*&amp;[^&]*)&quot;").Groups[1].Value);
 			pick = site.Submit(pick, "ImgBtn_Search", Site.F("TB_enterp_nam", "调入" + n));
 			Assert.DoesNotContain(pending, pick.Html);
+			Assert.DoesNotContain("opener.document.location", site.Submit(pick, "Btn_Save").Html);
 			pick = site.Submit(pick, null, null, Regex.Match(Site.Row(pick, to), "__doPostBack\\(&#39;([^&]*)&#39;").Groups[1].Value);
 			Assert.Contains("opener.document.location", site.Submit(pick, "Btn_Save").Html);
 			Assert.Equal(to, Site.Sql("select Enterprise_ID from scic.ryjbqkb where Person_ID = @p0", person));

@@ -37,27 +37,35 @@ namespace EntPerson.QyAndRy.Page
 
 		private void Btn_Save_Click(object sender, System.EventArgs e)
 		{
+			if (this.PDGrd_Enterp.SelectedItem == null)
+				return;
 			//定义数据处理类
 			DBOperator mydb;
 			//建立数据处理类实例
 			mydb = DBOperatorFactory.GetDBOperator(System.Configuration.ConfigurationSettings.AppSettings["ConnSCIC"]);
 			//打开数据库连接
 			mydb.Open();
+			try
+			{
+				string Enterprise_ID = SparkFunction.CheckNullToEmpty(Request.QueryString["Enterprise_ID"]).Replace("'", "''");
+				string Person_ID = SparkFunction.CheckNullToEmpty(Request.QueryString["Person_ID"]).Replace("'", "''");
+				string strSql;
+				//更新数据
+				strSql = "UPDATE ryjbqkb SET Enterprise_ID = '" + this.PDGrd_Enterp.SelectedItem.Cells[1].Text.Replace("'", "''") + "' WHERE Person_ID = '" + Person_ID + "'";
+				mydb.ExeSql(strSql);
 
-			string Enterprise_ID = SparkFunction.CheckNullToEmpty(Request.QueryString["Enterprise_ID"]).Replace("'", "''");
-			string Person_ID = SparkFunction.CheckNullToEmpty(Request.QueryString["Person_ID"]).Replace("'", "''");
-			string strSql;
-			//更新数据
-			strSql = "UPDATE ryjbqkb SET Enterprise_ID = '" + this.PDGrd_Enterp.SelectedItem.Cells[1].Text.Replace("'", "''") + "' WHERE Person_ID = '" + Person_ID + "'";
-			mydb.ExeSql(strSql);
-
-			//增加流动记录
-			strSql = "INSERT INTO ryddrzb (Person_ID, FromEnterpID, ToEnterpID, ddrq) VALUES ('" + 
-				Person_ID + 
-				"', '" + Enterprise_ID + 
-				"', '" + this.PDGrd_Enterp.SelectedItem.Cells[1].Text.Replace("'", "''") + 
-				"', '" + DateTime.Today.ToShortDateString() + "')";
-			mydb.ExeSql(strSql);
+				//增加流动记录
+				strSql = "INSERT INTO ryddrzb (Person_ID, FromEnterpID, ToEnterpID, ddrq) VALUES ('" + 
+					Person_ID + 
+					"', '" + Enterprise_ID + 
+					"', '" + this.PDGrd_Enterp.SelectedItem.Cells[1].Text.Replace("'", "''") + 
+					"', '" + DateTime.Today.ToShortDateString() + "')";
+				mydb.ExeSql(strSql);
+			}
+			finally
+			{
+				mydb.Close();
+			}
 
 
 			string script;
@@ -83,7 +91,14 @@ namespace EntPerson.QyAndRy.Page
 				MyDB = DBOperatorFactory.GetDBOperator(System.Configuration.ConfigurationSettings.AppSettings["ConnSCIC"]);
 				//打开数据库连接
 				MyDB.Open();
-				SparkFunction.LoadDropDownListItems(this.PH_Search, MyDB);
+				try
+				{
+					SparkFunction.LoadDropDownListItems(this.PH_Search, MyDB);
+				}
+				finally
+				{
+					MyDB.Close();
+				}
 				ImgBtn_Search_Click(null, null);
 			}
 		}
