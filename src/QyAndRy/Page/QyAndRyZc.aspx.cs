@@ -106,7 +106,7 @@ namespace EntPerson.QyAndRy.Page
 			else
 			{
 				objQyAndRyZCBLL.NextButtonValues(PanelQy);
-                Response.Redirect("Qyjbxx_zc.aspx?Enterprise_ID="+objQyAndRyZCBLL.Enterprise_ID+"&Enterp_Name="+NONULLTEXTBOX_enterp_nam.Text + "&QyFl=" + objQyAndRyZCBLL.QyFl);
+                Response.Redirect("Qyjbxx_zc.aspx?Enterprise_ID="+objQyAndRyZCBLL.Enterprise_ID+"&Enterp_Name="+HttpUtility.UrlEncode(NONULLTEXTBOX_enterp_nam.Text) + "&QyFl=" + objQyAndRyZCBLL.QyFl);
 			}
 		}
 		#endregion

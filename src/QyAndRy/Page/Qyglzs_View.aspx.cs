@@ -56,7 +56,10 @@ namespace EntPerson.QyAndRy.Page
 				if(this.InnerNo!="")
 				{
 					this.PanelTemp.Visible=true;
-					this.dr= objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb").Tables["qyglzsb"].Rows[0];
+					ds=objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb");
+					if(ds.Tables["qyglzsb"].Rows.Count <=0)
+						ds.Tables["qyglzsb"].Rows.Add(ds.Tables["qyglzsb"].NewRow()); 
+					this.dr=ds.Tables["qyglzsb"].Rows[0];
 				}
 				else
 				{
@@ -99,7 +102,10 @@ namespace EntPerson.QyAndRy.Page
 		private void LinkButtonLook_Click(object sender, System.EventArgs e)
 		{
 			this.PanelTemp.Visible=true;
-			this.dr= objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb").Tables["qyglzsb"].Rows[0];
+			DataSet ds=objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb");
+			if(ds.Tables["qyglzsb"].Rows.Count <=0)
+				ds.Tables["qyglzsb"].Rows.Add(ds.Tables["qyglzsb"].NewRow()); 
+			this.dr=ds.Tables["qyglzsb"].Rows[0];
 			if(!CheckImageExist())
 			{
 				Label_Error.Visible=true;

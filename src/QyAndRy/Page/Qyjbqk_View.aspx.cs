@@ -35,7 +35,10 @@ namespace EntPerson.QyAndRy.Page {
 
                 sql = "select * from qyjbqkb where Enterprise_ID = '"+ enterpriseId +"'";
                 DataSet tmpDs = objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sql,"qyjbqkb");
-                dr = tmpDs.Tables["qyjbqkb"].Rows[0];
+                if(tmpDs.Tables["qyjbqkb"].Rows.Count == 0)
+                    dr = tmpDs.Tables["qyjbqkb"].NewRow();
+                else
+                    dr = tmpDs.Tables["qyjbqkb"].Rows[0];
 
                 sql = "SELECT * FROM qyzzqkb WHERE Enterprise_ID = '"+enterpriseId+"' AND MainFlag = '主项'";
                 DataSet dsZz = objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sql,"Qyzz");

@@ -36,7 +36,12 @@ namespace EntPerson.QyAndRy.Page
                 strSql = "select * from qyzzqkb where InnerNO = '" + innerNo.Replace("'", "''") + "'";
                 if (innerNo != "")
                 {
-                    this.dr = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(strSql, "qyzzqkb").Tables["qyzzqkb"].Rows[0];
+                    this.tempDataSet = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(strSql, "qyzzqkb");
+                    if (this.tempDataSet.Tables["qyzzqkb"].Rows.Count <= 0)
+                    {
+                        this.tempDataSet.Tables["qyzzqkb"].Rows.Add(this.tempDataSet.Tables["qyzzqkb"].NewRow());
+                    }
+                    this.dr = this.tempDataSet.Tables["qyzzqkb"].Rows[0];
                     this.PanelView.Visible = true;
                 }
                 else
