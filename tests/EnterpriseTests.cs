@@ -203,6 +203,19 @@ namespace EntPerson.Tests
 		}
 
 		[Fact]
+		public void AnEmptyOutOfTownAnnexFieldSavesNothing()
+		{
+			string s = Stamp(), id = NewEnterprise(s, "FJQY", 0);
+			Site site = Site.Admin();
+			Page detail = site.Get("QyAndRy/Page/Qyjbqk_Detail.aspx?Enterprise_ID=" + id);
+			detail = site.Submit(detail, null, Site.F("NONULLDropdownlist_QyFl", "外地常驻企业"), "NONULLDropdownlist_QyFl");
+			Page refused = site.Submit(detail, "Button1", Site.F("NONULLDropdownlist_QyType", "SZQY", "NONULLTextBox_enterp_nam", "改名" + s, "NONULLTextBox_zzzsh", "AX" + s));
+			Assert.Contains("address不能为空！", refused.Html);
+			Assert.Equal("企业" + s + "/本地企业", Site.Sql("select concat(enterp_nam, '/', QyFl) from scic.qyjbqkb where Enterprise_ID = @p0", id));
+			Assert.Equal(0L, Site.Sql("select count(*) from scic.qyzzqkb where Enterprise_ID = @p0", id));
+		}
+
+		[Fact]
 		public void ChangingTheTypeReKeysTheEnterpriseAndWhatHangsOnIt()
 		{
 			string s = Stamp(), id = NewEnterprise(s, "FJQY", 0);

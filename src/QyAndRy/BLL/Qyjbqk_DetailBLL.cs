@@ -316,6 +316,11 @@ namespace EntPerson.QyAndRy.BLL
 			checkResult = SparkFunction2.CheckNull(parentControl);
 			if (!checkResult.Equals(string.Empty))
 				return checkResult;
+			//外地常驻企业附加信息也在保存任何数据之前检查
+			if (newQyfl == "外地常驻企业")
+				checkResult = SparkFunction2.CheckNull(parentControlWdqy);
+			if (!checkResult.Equals(string.Empty))
+				return checkResult;
 			
 			//查找对应的企业记录
 			strSql = "select * from qyjbqkb where Enterprise_ID = '"+ SqlEscape(EnterpriseID) +"'";
