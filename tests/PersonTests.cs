@@ -80,6 +80,18 @@ namespace EntPerson.Tests
 		}
 
 		[Fact]
+		public void ManagersAndTechniciansAreListedTogetherWithoutAnEnterpriseType()
+		{
+			string n = Stamp(), id = NewEnterprise(n);
+			string a = NewPerson(id, "GLRY", "庚" + n), b = NewPerson(id, "JSRY", "辛" + n);
+			Site site = Site.Admin();
+			Page list = site.Get("QyAndRy/Page/Ryjbqk_List.aspx?RyType=GLJS&OperateType=ADMIN");
+			list = site.Submit(list, "IBSearch", Site.F("TextBox_name", n));
+			Assert.Contains(a, list.Html);
+			Assert.Contains(b, list.Html);
+		}
+
+		[Fact]
 		public void APersonAddedFromTheEnterpriseTabGetsItsIdHandedToTheOtherTabs()
 		{
 			string n = Stamp(), id = NewEnterprise(n);

@@ -65,7 +65,7 @@ namespace EntPerson.QyAndRy.BLL
 
                 if (ds.Tables["QyType"].Rows.Count > 0)
                 {
-                    query = "select ryjbqkb.*,d_rylx.rymc, qyjbqkb.enterp_nam from qyjbqkb, ryjbqkb,d_rylx where qyjbqkb.Enterprise_ID = ryjbqkb.Enterprise_ID AND ryjbqkb.ryType = '" + SqlEscape(rylxTemp) + "' and ryjbqkb.ryType = d_rylx.rydh and  ryjbqkb.enterprise_id in(select enterprise_id from qyjbqkb where (qytype =";
+                    query = "select ryjbqkb.*,d_rylx.rymc, qyjbqkb.enterp_nam from qyjbqkb, ryjbqkb,d_rylx where qyjbqkb.Enterprise_ID = ryjbqkb.Enterprise_ID AND " + GuestRyType() + " ryjbqkb.ryType = d_rylx.rydh and  ryjbqkb.enterprise_id in(select enterprise_id from qyjbqkb where (qytype =";
                     for (int i = 0; i < ds.Tables["QyType"].Rows.Count; i++)
                     {
                         if (i == ds.Tables["QyType"].Rows.Count - 1)
@@ -331,6 +331,7 @@ namespace EntPerson.QyAndRy.BLL
                 string person_id = MyDataGrid.Items[i].Cells[0].Text;
                 sql = "select issue_bz from ryjbqkb where Person_ID='" + SqlEscape(person_id) + "';";
                 ds = userInfo.SCICDB.ExeSqlForDataSet(sql, "ryjbqkb");
+                if (ds.Tables["ryjbqkb"].Rows.Count == 0) continue;
 
                 if (ds.Tables["ryjbqkb"].Rows[0]["issue_bz"].ToString() != check_bz.ToString())
                 {
