@@ -101,6 +101,7 @@ namespace EntPerson.QyAndRy.BLL
 			DBOperator m_scic = DBOperatorFactory.GetDBOperator(connStr);
 			m_scic.Open();
 			SparkFunction2.LoadDropDownListItems(parentControl,m_scic);
+			m_scic.Close();
 		}
 
 		#endregion
@@ -190,6 +191,15 @@ namespace EntPerson.QyAndRy.BLL
 			}
 
 			return result;
+		}
+
+		/// <summary>
+		/// 释放资源
+		/// </summary>
+		public void Dispose()
+		{
+			m_scic.Close();
+			m_webplat.Close();
 		}
 		#endregion
 

@@ -27,6 +27,14 @@ namespace EntPerson.QyAndRy.BLL
 
             SCICDB.Open();
         }
+
+        /// <summary>
+        /// 关闭数据库连接
+        /// </summary>
+        public void Dispose()
+        {
+            SCICDB.Close();
+        }
         #endregion =========================================end====================================
         #region ==========================================共性调用函数========================
 
@@ -149,6 +157,7 @@ namespace EntPerson.QyAndRy.BLL
 			WebPlatDB.Open();
 			string sql = "UPDATE UserInfo Set UserRealName = '" + EscapeSql(enterpName) + "' WHERE LoginID = '" + EscapeSql(strLoginID) + "'";
 			WebPlatDB.ExeSql(sql);
+			WebPlatDB.Close();
 		}
 
         /// <summary>

@@ -78,6 +78,7 @@ namespace EntPerson.QyAndRy.Page
 			this.BT_Save.Click += new System.EventHandler(this.BT_Save_Click);
 			this.NoNullDropDownList_userType.SelectedIndexChanged += new System.EventHandler(this.NoNullDropDownList_userType_SelectedIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
+			this.Unload += new System.EventHandler(this.Page_Unload);
 		}
 		#endregion
 
@@ -91,6 +92,12 @@ namespace EntPerson.QyAndRy.Page
 
 				EntPerson.QyAndRy.BLL.QyAndRyZCBLL.LoadDropDownListItems(PanelQy);
 			}
+		}
+
+		private void Page_Unload(object sender, System.EventArgs e)
+		{
+			if(objQyAndRyZCBLL != null)
+				objQyAndRyZCBLL.Dispose();
 		}
 		#endregion
 

@@ -30,6 +30,11 @@ namespace EntPerson.QyAndRy.Page {
             }
 		}
 
+        private void Page_Unload(object sender, System.EventArgs e)
+        {
+            objQyjbxx_zcBLL.Dispose();
+        }
+
         private Qyjbxx_zcBLL GetQyjbxx_zcBLLObj()
         {
             string enterprise_Iddd = SparkFunction2.CheckNullToEmpty( Request.QueryString["Enterprise_ID"] );
@@ -67,6 +72,7 @@ namespace EntPerson.QyAndRy.Page {
 			this.BT_Save.Click += new System.EventHandler(this.BT_Save_Click);
 			this.BT_Cancel.Click += new System.EventHandler(this.BT_Cancel_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
+			this.Unload += new System.EventHandler(this.Page_Unload);
 		}
 		#endregion
         protected System.Web.UI.WebControls.CompareValidator CompareValidator8;
