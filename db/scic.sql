@@ -253,7 +253,7 @@ CREATE TABLE pjpyqkb (
   KEY ix_pjpy_itm (itm_number)
 );
 
--- 行政处罚. penalty_id = MAX(penalty_id)+1 (+2 in Qyxzcf_DetailBLL).
+-- 行政处罚. penalty_id = MAX(penalty_id)+1.
 CREATE TABLE xzcfqkb (
   penalty_id INT          NOT NULL,
   itm_number VARCHAR(20)  NULL,

@@ -115,7 +115,7 @@ namespace EntPerson.QyAndRy.BLL
 		}
 
 		/// <summary>
-		/// Returns the current maximum penalty_id plus a number worked out from it. Ids must be
+		/// Returns the current maximum penalty_id plus one (1 for an empty table). Ids must be
 		/// numeric strings or int.Parse throws. Two saves running at once can read the same
 		/// maximum.
 		/// </summary>
@@ -131,7 +131,7 @@ namespace EntPerson.QyAndRy.BLL
 			else 
 				tmp=System.Convert.ToString(int.Parse(tmp)+1);
 
-			maxNo = System.Convert.ToString(int.Parse(tmp)+1);
+			maxNo = tmp;
 			return maxNo ;
 		}
 
