@@ -399,6 +399,8 @@ namespace EntPerson.QyAndRy.BLL
 					ds.Tables[0].Rows[0]["zs_FileSize"] = file.FileSize;
 					ds.Tables[0].Rows[0]["zs_FileContent"] = file.FileBuffer;
 				}
+				else if (txtUpFile.PostedFile != null && txtUpFile.PostedFile.ContentLength > 0)
+					return "<script>alert(\"" + uploadresult + "\");</script>";
 
 				UserInfo.SCICDB.Update(strSql,"Table",ds);
 				return "<script>alert(\"保存成功!\");</script>";
@@ -421,6 +423,8 @@ namespace EntPerson.QyAndRy.BLL
 					ds.Tables[0].Rows[0]["zs_FileSize"] = file.FileSize;
 					ds.Tables[0].Rows[0]["zs_FileContent"] = file.FileBuffer;
 				}
+				else if (txtUpFile.PostedFile != null && txtUpFile.PostedFile.ContentLength > 0)
+					return "<script>alert(\"" + uploadresult + "\");</script>";
 				SparkFunction2.SaveChildControlValuesToDR(parentControl,dr);
 				UserInfo.SCICDB.Update(strSql,"Table",ds);
 				return "<script>alert(\"保存成功!\");</script>";

@@ -234,6 +234,8 @@ namespace EntPerson.QyAndRy.BLL
 					ds.Tables[0].Rows[0]["zs_FileSize"]	= myUpLoadFile.FileSize;
 					ds.Tables[0].Rows[0]["zs_FileContent"]		= myUpLoadFile.FileBuffer;
 				}				
+				else if (txtUpFile.PostedFile != null && txtUpFile.PostedFile.ContentLength > 0)
+					return "<script>alert(\"" + uploadFileResult + "\");</script>";
 				UserInfo.SCICDB.Update(sqlStr, "Table", ds);
 				return "<script>alert(\"保存成功!\");</script>";
 			}
@@ -251,6 +253,8 @@ namespace EntPerson.QyAndRy.BLL
 					ds.Tables[0].Rows[0]["zs_FileSize"]	= myUpLoadFile.FileSize;
 					ds.Tables[0].Rows[0]["zs_FileContent"]		= myUpLoadFile.FileBuffer;
 				}
+				else if (txtUpFile.PostedFile != null && txtUpFile.PostedFile.ContentLength > 0)
+					return "<script>alert(\"" + uploadFileResult + "\");</script>";
 				SparkFunction2.SaveChildControlValuesToDR(parentControl,dr);
 				UserInfo.SCICDB.Update(sqlStr, "Table", ds);
 				return "<script>alert(\"保存成功!\");</script>";				
