@@ -216,6 +216,8 @@ namespace EntPerson.QyAndRy.BLL
 		{
 			string sql = "Select * From qyjbqkb Where Enterprise_ID ='" + EscapeSql(EnterpriseID) + "'";
 			DataSet ds = m_scic.ExeSqlForDataSet(sql,"qyjbqkb");
+			if(ds.Tables["qyjbqkb"].Rows.Count == 0)
+				return;
 			dr = ds.Tables["qyjbqkb"].Rows[0];
 
 			sql = @"select * from QyRy_RoleRights where RoleId in (select RoleId from UserRoles where loginID = '" + EscapeSql(LoginID) + "') and qyfl ='" + EscapeSql(dr["qyfl"].ToString()) + "' and qyType = '" + EscapeSql(dr["QyType"].ToString()) + "'";

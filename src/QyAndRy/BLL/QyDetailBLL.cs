@@ -27,7 +27,7 @@ namespace EntPerson.QyAndRy.BLL
 			m_userName = SparkFunction2.CheckNullToEmpty(userName);
 			m_userType = SparkFunction2.CheckNullToEmpty(loginType);
 			m_enterpriseID = SparkFunction2.CheckNullToEmpty(enteID);
-			if(userName == string.Empty || loginType == string.Empty )
+			if(m_userName == string.Empty || m_userType == string.Empty )
 			{
 				userName = "GUEST";
 				loginType = "管理用户";
