@@ -147,6 +147,40 @@ namespace EntPerson.Tests
 				Script(site.Submit(persons, "Btn_Save")));
 		}
 
+		// The text a picker's script puts into the opener's field, read as the browser reads the JS string.
+		static string Picked(Page page, string field)
+		{
+			Match m = Regex.Match(Script(page), field + "\\.value='((?:[^'\\\\]|\\\\.)*)';");
+			Assert.True(m.Success, "no " + field + " in " + page);
+			return Regex.Unescape(m.Groups[1].Value);
+		}
+
+		[Fact]
+		public void PickersHandTheNamesOverAsStored()
+		{
+			string id = NewId(), firm = "T4AP" + id, name = "A&B'施工" + id;
+			Site.Sql("insert into scic.qyjbqkb (Enterprise_ID, enterp_nam, QyType, issue_bz) values (@p0, @p1, 'FJQY', 1);" +
+				"insert into scic.ryjbqkb (Person_ID, Enterprise_ID, RyType, name, issue_bz) values (@p2, @p0, 'XMJL', @p3, 1)", firm, name, "T4AX" + id, "O'Neil " + id);
+			Site site = Site.Admin();
+			Page picker = site.Get("Cxxm/Page/SelectEnterp.aspx?QyType=SGQY");
+			picker = site.Submit(picker, "ImgBtn_Search", new Dictionary<string, string> { { "TB_Enterprise_ID", firm } });
+			Assert.Equal(name, Picked(site.Submit(site.Submit(picker, null, null, PickRow(picker, firm)), "Btn_Save"), "NONULLTEXTBOX_sgdw"));
+			Page persons = site.Get("Cxxm/Page/SelectPerson.aspx?RyType=XMJL&Enterprise_ID=" + firm);
+			Assert.Equal("O'Neil " + id, Picked(site.Submit(site.Submit(persons, null, null, PickRow(persons, "T4AX" + id)), "Btn_Save"), "NONULLTEXTBOX_xmjl"));
+		}
+
+		[Fact]
+		public void SavingAPickerWithoutAChoiceKeepsItOpen()
+		{
+			Site site = Site.Admin();
+			foreach (string url in new[] { "Cxxm/Page/SelectEnterp.aspx?QyType=SGQY", "Cxxm/Page/SelectPerson.aspx?RyType=XMJL&Enterprise_ID=X" })
+			{
+				Page saved = site.Submit(site.Get(url), "Btn_Save");
+				Assert.DoesNotContain("window.close()", saved.Html);
+				Assert.Contains("Btn_Save", saved.Html);
+			}
+		}
+
 		[Fact]
 		public void EditingAProjectSavesTheChangedFields()
 		{

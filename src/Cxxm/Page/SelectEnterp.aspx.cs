@@ -24,6 +24,11 @@ namespace EntPerson.Cxxm.Page
 		protected System.Web.UI.WebControls.TextBox TB_enterp_nam;
 		protected System.Web.UI.WebControls.TextBox TB_Enterprise_ID;
 
+		private static String ScriptText(String value)
+		{
+			return HttpUtility.JavaScriptStringEncode( HttpUtility.HtmlDecode( value ) );
+		}
+
 		private void Btn_Cancel_Click(object sender, System.EventArgs e)
 		{
 			Response.Write("<script>window.close();</script>");
@@ -31,24 +36,25 @@ namespace EntPerson.Cxxm.Page
 
 		private void Btn_Save_Click(object sender, System.EventArgs e)
 		{
+			if ( PDGrd_Enterp.SelectedItem == null ) return;
 			String SQL = "<script>";
 			switch( SparkFunction2.CheckNullToEmpty( Request.QueryString["QyType"] ) )
 			{
 				case "SGQY":
 				case "FJQY":
-					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "SZQY":
-					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "JLQY":
-					SQL += "opener.document.Form_Cxxm_Detail.TEXTBOX_jldwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					SQL += "opener.document.Form_Cxxm_Detail.TEXTBOX_jldwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "KCQY":
-					SQL += "opener.document.Form_Cxxm_Detail.TB_kcdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.TB_kcdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					SQL += "opener.document.Form_Cxxm_Detail.TB_kcdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_kcdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "SJQY":
-					SQL += "opener.document.Form_Cxxm_Detail.TB_sjdwid.value='" + PDGrd_Enterp.SelectedItem.Cells[1].Text + "';opener.document.Form_Cxxm_Detail.TB_sjdw.value='" + PDGrd_Enterp.SelectedItem.Cells[2].Text + "';";
+					SQL += "opener.document.Form_Cxxm_Detail.TB_sjdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_sjdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 			}
 			SQL += "window.close();</script>";
