@@ -182,6 +182,16 @@ namespace EntPerson.Tests
 		}
 
 		[Fact]
+		public void ACompanyUserWithoutACompanyRecordGetsAnEmptyProjectForm()
+		{
+			int login = 50000000 + Site.Random.Next(10000000);
+			Site.Sql("insert into webplat.UserInfo (LoginID, LoginName, Password, UserType, UserVerify) values (@p0, @p1, 'pw', '企业用户', '通过审核')", login, "t4w" + login);
+			Page start;
+			Page form = Site.SignIn("t4w" + login, "pw", out start).Get("Cxxm/Page/Cxxm_DetailEdit.aspx");
+			Assert.Contains("name=\"NONULLTEXTBOX_sgdwid\"", form.Html);
+		}
+
+		[Fact]
 		public void EditingAProjectSavesTheChangedFields()
 		{
 			string id = NewId(), itm = "T4E" + id;

@@ -79,9 +79,11 @@ namespace EntPerson.Cxxm.BLL {
         public string[] GetEnterpInfo() {
             string zSql = "SELECT Enterprise_ID, enterp_nam FROM qyjbqkb WHERE LoginID = '" + SqlText.Escape(this.m_loginID) + "'";
             DataSet zDataSet = this.m_scic.ExeSqlForDataSet(zSql, "Table");
-            string[] zEnterpInfo = new string[2];
-            zEnterpInfo[0] = zDataSet.Tables["Table"].Rows[0]["Enterprise_ID"].ToString();
-            zEnterpInfo[1] = zDataSet.Tables["Table"].Rows[0]["enterp_nam"].ToString();
+            string[] zEnterpInfo = new string[] { string.Empty, string.Empty };
+            if (zDataSet.Tables["Table"].Rows.Count > 0) {
+                zEnterpInfo[0] = zDataSet.Tables["Table"].Rows[0]["Enterprise_ID"].ToString();
+                zEnterpInfo[1] = zDataSet.Tables["Table"].Rows[0]["enterp_nam"].ToString();
+            }
             return zEnterpInfo;
         }
         #endregion
