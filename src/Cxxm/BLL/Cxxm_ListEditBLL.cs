@@ -165,8 +165,7 @@ namespace EntPerson.Cxxm.BLL {
         /// <param name="parentCtrl">父级控件</param>
         /// <returns>项目总数、总建筑面积、总造价、自用面积、总装饰面积方法</returns>
         public string[] GetXmSum(Control parentCtrl) {
-            string zSql = "SELECT COUNT(*), SUM(jzmj), SUM(zj), SUM(symj), SUM(zzmj) FROM cxxmjbqkb WHERE 1 = 1";
-            zSql += SparkFunction2.GetSearchClause(parentCtrl);
+            string zSql = "SELECT COUNT(*), SUM(jzmj), SUM(zj), SUM(symj), SUM(zzmj) FROM (" + this.GetQueryString(parentCtrl) + ") Xm";
             DataSet zDataSet = this.m_scic.ExeSqlForDataSet(zSql, "Table");
             string[] zSum = new string[5];
             for (int i = 0; i < 5; i++)
