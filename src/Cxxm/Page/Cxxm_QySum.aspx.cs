@@ -52,6 +52,7 @@ namespace EntPerson.Cxxm.Page
 				DBOperator objDBO = DBOperatorFactory.GetDBOperator(ConfigurationSettings.AppSettings["ConnSCIC"]);
 				objDBO.Open();
 				SparkFunction2.LoadDropDownListItems(PH_Search, objDBO);
+				objDBO.Close();
 							
 				//执行查询操作
 				this.ImgBtn_Search_Click(null, null);

@@ -79,6 +79,7 @@ namespace EntPerson.Cxxm.Page
 				DBOperator DBCXXM = DBOperatorFactory.GetDBOperator( System.Configuration.ConfigurationSettings.AppSettings["ConnSCIC"] );
 				DBCXXM.Open();
 				SparkFunction2.LoadDropDownListItems( PH_Search, DBCXXM );
+				DBCXXM.Close();
 				ImgBtn_Search_Click(null,null);
 			}
 		}

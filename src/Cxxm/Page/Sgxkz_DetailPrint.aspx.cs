@@ -35,6 +35,7 @@ namespace EntPerson.Cxxm.Page
 			SQL = "SELECT * FROM cxxmjbqkb WHERE itm_number = '" + ( Itm_Number == null ? String.Empty : Itm_Number.Replace( "'", "''" ) ) + "'";
 
 			ds = DBCXXM.ExeSqlForDataSet( SQL, "cxxmjbqkb" );
+			DBCXXM.Close();
 
 			reportDoc = new ReportDocument();
 			reportDoc.Load(@"" + Server.MapPath("../Rpt/Sgxkz_Detail.rpt") + "");

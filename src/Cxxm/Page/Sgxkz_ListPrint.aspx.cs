@@ -36,6 +36,7 @@ namespace EntPerson.Cxxm.Page
 			String sql = Session["SGXKZPRINT"].ToString();
 
 			conn.AddTableToDataSet(sql, "cxxmqkb", ds);
+			conn.Close();
 			
 			reportDoc = new ReportDocument();
 			reportDoc.Load(@"" + Server.MapPath("../Rpt/Sgxkz_List.rpt") + "");
