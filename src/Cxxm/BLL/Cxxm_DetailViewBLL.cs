@@ -104,7 +104,10 @@ namespace EntPerson.Cxxm.BLL {
         /// </summary>
         public void GetViewDR() {
             string zSql = "SELECT * FROM cxxmjbqkb WHERE itm_number = '" + SqlText.Escape(this.m_itm_Number) + "'";
-            this.m_viewDR = this.m_scic.ExeSqlForDataSet(zSql, "Table").Tables["Table"].Rows[0];
+            DataTable zTable = this.m_scic.ExeSqlForDataSet(zSql, "Table").Tables["Table"];
+            if (zTable.Rows.Count == 0)
+                zTable.Rows.Add(zTable.NewRow());
+            this.m_viewDR = zTable.Rows[0];
         }
         #endregion
 

@@ -27,6 +27,7 @@ namespace EntPerson.Cxxm.Page
 
 			ReportDocument reportDoc;
 
+			if (Session["SGXKZPRINT"] == null) return;
 			ConnectionString = SparkFunction2.GetConnectionStringByKey(connString);
 			
 			conn = DBOperatorFactory.GetDBOperator(ConnectionString);
