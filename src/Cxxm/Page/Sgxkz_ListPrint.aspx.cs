@@ -27,6 +27,7 @@ namespace EntPerson.Cxxm.Page
 
 			ReportDocument reportDoc;
 
+			if (Session["SGXKZPRINT"] == null) return;
 			ConnectionString = SparkFunction2.GetConnectionStringByKey(connString);
 			
 			conn = DBOperatorFactory.GetDBOperator(ConnectionString);
@@ -36,6 +37,7 @@ namespace EntPerson.Cxxm.Page
 			String sql = Session["SGXKZPRINT"].ToString();
 
 			conn.AddTableToDataSet(sql, "cxxmqkb", ds);
+			conn.Close();
 			
 			reportDoc = new ReportDocument();
 			reportDoc.Load(@"" + Server.MapPath("../Rpt/Sgxkz_List.rpt") + "");
