@@ -54,20 +54,11 @@ namespace EntPerson.QyAndRy.Page
 			if(!this.IsPostBack)
 			{	
 				if(this.InnerNo!="")
-				{
 					this.PanelTemp.Visible=true;
-					ds=objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb");
-					if(ds.Tables["qyglzsb"].Rows.Count <=0)
-						ds.Tables["qyglzsb"].Rows.Add(ds.Tables["qyglzsb"].NewRow()); 
-					this.dr=ds.Tables["qyglzsb"].Rows[0];
-				}
-				else
-				{
-					ds=this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb");
-					if(ds.Tables["qyglzsb"].Rows.Count <=0)
-						ds.Tables["qyglzsb"].Rows.Add(ds.Tables["qyglzsb"].NewRow()); 
-					this.dr=ds.Tables["qyglzsb"].Rows[0];
-				}
+				ds=this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr,"qyglzsb");
+				if(ds.Tables["qyglzsb"].Rows.Count <=0)
+					ds.Tables["qyglzsb"].Rows.Add(ds.Tables["qyglzsb"].NewRow()); 
+				this.dr=ds.Tables["qyglzsb"].Rows[0];
 				SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50,str_qyglzsb,MyDataGrid);
 			}
 		}

@@ -34,25 +34,14 @@ namespace EntPerson.QyAndRy.Page
                 this.PanelView.Visible = false;
                 SparkFunction2.BindPowerDataGrid(this.objQyAndRyUserView.ConnectionStringSCIC50, strSql, this.MyDataGrid);
                 strSql = "select * from qyzzqkb where InnerNO = '" + innerNo.Replace("'", "''") + "'";
+                this.tempDataSet = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(strSql, "qyzzqkb");
+                if (this.tempDataSet.Tables["qyzzqkb"].Rows.Count <= 0)
+                {
+                    this.tempDataSet.Tables["qyzzqkb"].Rows.Add(this.tempDataSet.Tables["qyzzqkb"].NewRow());
+                }
+                this.dr = this.tempDataSet.Tables["qyzzqkb"].Rows[0];
                 if (innerNo != "")
-                {
-                    this.tempDataSet = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(strSql, "qyzzqkb");
-                    if (this.tempDataSet.Tables["qyzzqkb"].Rows.Count <= 0)
-                    {
-                        this.tempDataSet.Tables["qyzzqkb"].Rows.Add(this.tempDataSet.Tables["qyzzqkb"].NewRow());
-                    }
-                    this.dr = this.tempDataSet.Tables["qyzzqkb"].Rows[0];
                     this.PanelView.Visible = true;
-                }
-                else
-                {
-                    this.tempDataSet = this.objQyAndRyUserView.SCICDB.ExeSqlForDataSet(strSql, "qyzzqkb");
-                    if (this.tempDataSet.Tables["qyzzqkb"].Rows.Count <= 0)
-                    {
-                        this.tempDataSet.Tables["qyzzqkb"].Rows.Add(this.tempDataSet.Tables["qyzzqkb"].NewRow());
-                    }
-                    this.dr = this.tempDataSet.Tables["qyzzqkb"].Rows[0];
-                }
             }
         }
 

@@ -102,22 +102,12 @@ namespace EntPerson.QyAndRy.Page
                 if (objQyAndRyUserView.HasViewRight)
                 {
                     if (InnerNo != "")
-                    {
                         PanelTemp.Visible = true;
-                        objQyDs = objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb");
-                        if (objQyDs.Tables["ryglzsb"].Rows.Count <= 0)
-                            objQyDs.Tables["ryglzsb"].Rows.Add(objQyDs.Tables["ryglzsb"].NewRow());
+                    objQyDs = objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb");
+                    if (objQyDs.Tables["ryglzsb"].Rows.Count <= 0)
+                        objQyDs.Tables["ryglzsb"].Rows.Add(objQyDs.Tables["ryglzsb"].NewRow());
 
-                        this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
-                    }
-                    else
-                    {
-                        objQyDs = objQyAndRyUserView.SCICDB.ExeSqlForDataSet(sqlStr, "ryglzsb");
-                        if (objQyDs.Tables["ryglzsb"].Rows.Count <= 0)
-                            objQyDs.Tables["ryglzsb"].Rows.Add(objQyDs.Tables["ryglzsb"].NewRow());
-
-                        this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
-                    }
+                    this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
                     SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50, 
                                                     strporderId, MyDataGrid);
                 }
