@@ -102,7 +102,7 @@ namespace EntPerson.Cxxm.BLL {
                 zDay.ToString().PadLeft(2, '0');
             string zSql = "SELECT MAX(RIGHT(itm_number, 2)) FROM cxxmjbqkb WHERE LEFT(itm_number, 18) = '"
                 + zItm_Number + "'";
-            string zMaxValue = Convert.ToString(this.m_scic.ExeSqlForString(zSql));
+            string zMaxValue = this.m_scic.ExeSqlForString(zSql);
             if (zMaxValue == "")
                 zSerial = 1;
             else

@@ -145,7 +145,7 @@ namespace EntPerson.Cxxm.BLL
             {
                 if (m_pageType == "RYCDGC")
                 {
-                    switch (m_person_ID.Substring(6, 4).ToString())
+                    switch (m_person_ID.Substring(6, 4))
                     {
                         case ("XMJL"):      //项目经理
                         case ("ZPJL"):      //自聘项目经理

@@ -27,7 +27,7 @@ namespace EntPerson.Cxxm.Page
 		protected Xzcf_DetailEditBLL objXzcf_DetailEditBLL;
 		private void Btn_Cancel_Click(object sender, System.EventArgs e)
 		{
-			Response.Write("<script>window.opener.document.location='Xzcf_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString(objXzcf_DetailEditBLL.Itm_Number)))+"';window.close();</script>");
+			Response.Write("<script>window.opener.document.location='Xzcf_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(objXzcf_DetailEditBLL.Itm_Number))+"';window.close();</script>");
 		}
 		#endregion
 
@@ -80,7 +80,7 @@ namespace EntPerson.Cxxm.Page
 			string strMessage=objXzcf_DetailEditBLL.PostData(PH_Xzcf); 
 			Response.Write(strMessage);
 			if(strMessage=="<script>alert(\"保存成功！\");</script>")
-				Response.Write("<script>window.opener.document.location='Xzcf_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString(objXzcf_DetailEditBLL.Itm_Number)))+"';window.close();</script>");
+				Response.Write("<script>window.opener.document.location='Xzcf_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(objXzcf_DetailEditBLL.Itm_Number))+"';window.close();</script>");
 		}
 		#endregion
 		private void Page_Unload(object sender, System.EventArgs e)

@@ -30,7 +30,7 @@ namespace EntPerson.Cxxm.Page
 		protected Zlsg_DetailEditBLL objZlsg_DetailEditBLL;
 		private void Btn_Cancel_Click(object sender, System.EventArgs e)
 		{
-			Response.Write("<script>window.opener.document.location='Zlsg_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString(objZlsg_DetailEditBLL.Itm_Number)))+"';window.close();</script>");
+			Response.Write("<script>window.opener.document.location='Zlsg_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(objZlsg_DetailEditBLL.Itm_Number))+"';window.close();</script>");
 		}
 		#endregion
 
@@ -84,7 +84,7 @@ namespace EntPerson.Cxxm.Page
 			string strMessage=objZlsg_DetailEditBLL.PostData(PH_Zlsg); 
 			Response.Write(strMessage);
 			if(strMessage=="<script>alert(\"保存成功！\");</script>")
-				Response.Write("<script>window.opener.document.location='Zlsg_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Convert.ToString(objZlsg_DetailEditBLL.Itm_Number)))+"';window.close();</script>");
+				Response.Write("<script>window.opener.document.location='Zlsg_ListEdit.aspx?Itm_Number="+HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(objZlsg_DetailEditBLL.Itm_Number))+"';window.close();</script>");
 
 		}
 		#endregion
