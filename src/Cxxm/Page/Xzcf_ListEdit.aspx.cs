@@ -124,7 +124,7 @@ namespace EntPerson.Cxxm.Page
 		#region 删除项
 		private void PDGrd_Xzcf_DeleteCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
 		{
-			objXzcf_ListEditBLL.DeletePenaltyByPenalty_ID(((TableRow) e.Item).Cells[0].Text);
+			objXzcf_ListEditBLL.DeletePenaltyByPenalty_ID(e.Item.Cells[0].Text);
 			SparkFunction2.BindPowerDataGrid(objXzcf_ListEditBLL.ConnectionString,objXzcf_ListEditBLL.GetQueryString(),PDGrd_Xzcf);
 		}
 		#endregion
