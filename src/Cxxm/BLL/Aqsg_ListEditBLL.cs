@@ -107,8 +107,8 @@ namespace EntPerson.Cxxm.BLL {
                 int zVerify_Result = Convert.ToInt32(zChB_Verify.Checked);
                 string zSql = "UPDATE aqsgqkb SET issue_bz = " + zVerify_Result.ToString() + ", sfgs_bz = ";
                 if (zChB_Verify.Checked) {
-                    int zVerify_Result1 = Convert.ToInt32(zChB_Sfgs.Checked);
-                    zSql += zVerify_Result1.ToString();
+                    int zSfgs_Result = Convert.ToInt32(zChB_Sfgs.Checked);
+                    zSql += zSfgs_Result.ToString();
                 } else
                     zSql += "0";
                 zSql += " WHERE accident_id = '" + SqlText.Escape(argPDGrd.Items[i].Cells[0].Text) + "'";

@@ -105,7 +105,7 @@ namespace EntPerson.Cxxm.BLL
             {
                 if (!m_isEditState)
                 {
-                    string m_prize_id = GetPrize_ID();
+                    string strPrize_ID = GetPrize_ID();
                     string strSql;
                     string strSql2;
                     string strSql3;
@@ -117,7 +117,7 @@ namespace EntPerson.Cxxm.BLL
                     DataRow dr = ds.Tables["Table"].NewRow();
                     SparkFunction2.SaveChildControlValuesToDR(parentControl, dr);
                     dr["itm_number"] = m_itm_Number;
-                    dr["prize_id"] = m_prize_id;
+                    dr["prize_id"] = strPrize_ID;
                     dr["issue_bz"] = 0;
                     dr["sfgs_bz"] = 0;
                     ds.Tables["Table"].Rows.Add(dr);
@@ -128,22 +128,22 @@ namespace EntPerson.Cxxm.BLL
                     strSql2 = "SELECT * FROM prize_enterp WHERE 1 = 2";
                     ds3 = m_scic.ExeSqlForDataSet(strSql2, "Table");
                     DataRow dr3 = ds3.Tables["Table"].NewRow();
-                    dr3["prize_id"] = m_prize_id;
+                    dr3["prize_id"] = strPrize_ID;
                     dr3["Enterprise_ID"] = ds2.Tables["Cxxm"].Rows[0]["sgdwid"].ToString();
                     ds3.Tables["Table"].Rows.Add(dr3);
                     dr3 = ds3.Tables["Table"].NewRow();
-                    dr3["prize_id"] = m_prize_id;
+                    dr3["prize_id"] = strPrize_ID;
                     dr3["Enterprise_ID"] = ds2.Tables["Cxxm"].Rows[0]["jldwid"].ToString();
                     ds3.Tables["Table"].Rows.Add(dr3);
 
                     strSql3 = "SELECT * FROM prize_person WHERE 1 = 2";
                     DataSet ds4 = m_scic.ExeSqlForDataSet(strSql3, "Table");
                     DataRow dr4 = ds4.Tables["Table"].NewRow();
-                    dr4["prize_id"] = m_prize_id;
+                    dr4["prize_id"] = strPrize_ID;
                     dr4["Person_ID"] = ds2.Tables["Cxxm"].Rows[0]["xmjlid"].ToString();
                     ds4.Tables["Table"].Rows.Add(dr4);
                     dr4 = ds4.Tables["Table"].NewRow();
-                    dr4["prize_id"] = m_prize_id;
+                    dr4["prize_id"] = strPrize_ID;
                     dr4["Person_ID"] = ds2.Tables["Cxxm"].Rows[0]["jlgcsid"].ToString();
                     ds4.Tables["Table"].Rows.Add(dr4);
 

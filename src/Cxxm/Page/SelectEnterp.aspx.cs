@@ -37,28 +37,28 @@ namespace EntPerson.Cxxm.Page
 		private void Btn_Save_Click(object sender, System.EventArgs e)
 		{
 			if ( PDGrd_Enterp.SelectedItem == null ) return;
-			String SQL = "<script>";
+			String Script = "<script>";
 			switch( SparkFunction2.CheckNullToEmpty( Request.QueryString["QyType"] ) )
 			{
 				case "SGQY":
 				case "FJQY":
-					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "SZQY":
-					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_sgdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "JLQY":
-					SQL += "opener.document.Form_Cxxm_Detail.TEXTBOX_jldwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.TEXTBOX_jldwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "KCQY":
-					SQL += "opener.document.Form_Cxxm_Detail.TB_kcdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_kcdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.TB_kcdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_kcdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "SJQY":
-					SQL += "opener.document.Form_Cxxm_Detail.TB_sjdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_sjdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.TB_sjdwid.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_sjdw.value='" + ScriptText( PDGrd_Enterp.SelectedItem.Cells[2].Text ) + "';";
 					break;
 			}
-			SQL += "window.close();</script>";
-			Response.Write(SQL);
+			Script += "window.close();</script>";
+			Response.Write(Script);
 		}
 
 		private void ImgBtn_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)

@@ -41,25 +41,25 @@ namespace EntPerson.Cxxm.Page
 		private void Btn_Save_Click(object sender, System.EventArgs e)
 		{
 			if ( PDGrd_Person.SelectedItem == null ) return;
-			String SQL = "<script>";
+			String Script = "<script>";
 			switch( SparkFunction2.CheckNullToEmpty( Request.QueryString["RyType"] ) )
 			{
 				case "XMJL":
-					SQL += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_xmjlid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_xmjl.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_xmjlid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.NONULLTEXTBOX_xmjl.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "ZCJL":
-					if ( SparkFunction2.CheckNullToEmpty( Request.QueryString["NotVerify"] ) != "1" ) SQL += "opener.document.Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
-					else SQL += "opener.document.Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
+					if ( SparkFunction2.CheckNullToEmpty( Request.QueryString["NotVerify"] ) != "1" ) Script += "opener.document.Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
+					else Script += "opener.document.Form_Cxxm_Detail.TEXTBOX_jlgcsid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TEXTBOX_jldwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "ZCJG":
-					SQL += "opener.document.Form_Cxxm_Detail.TB_kcfzrid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_kcdwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.TB_kcfzrid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_kcdwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
 					break;
 				case "ZCJZ":
-					SQL += "opener.document.Form_Cxxm_Detail.TB_sjfzrid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_sjdwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
+					Script += "opener.document.Form_Cxxm_Detail.TB_sjfzrid.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[1].Text ) + "';opener.document.Form_Cxxm_Detail.TB_sjdwfzr.value='" + ScriptText( PDGrd_Person.SelectedItem.Cells[2].Text ) + "';";
 					break;
 			}
-			SQL += "window.close();</script>";
-			Response.Write(SQL);
+			Script += "window.close();</script>";
+			Response.Write(Script);
 		}
 
 		private void ImgBtn_Search_Click(object sender, System.Web.UI.ImageClickEventArgs e)
