@@ -349,7 +349,7 @@ namespace EntPerson.QyAndRy.BLL
 		{
 			//从实体数据库删除数据
 			string strSql="";
-			strSql=" delete from qyglzsb where innerno ='"+ SqlEscape(((TableRow)e.Item).Cells[i].Text) +"'";
+			strSql=" delete from qyglzsb where innerno ='"+ SqlEscape(e.Item.Cells[i].Text) +"'";
 			userInfo.SCICDB.ExeSql(strSql);
 		}
 		#endregion

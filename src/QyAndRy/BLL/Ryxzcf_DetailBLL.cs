@@ -331,9 +331,9 @@ namespace EntPerson.QyAndRy.BLL
             // Both statements run as one batch, removing the penalty and its person link by the
             // same id taken from cell i.
             string SQL = " delete from xzcfqkb where penalty_id ='"
-                + SqlText(((TableRow)e.Item).Cells[i].Text) + "';"
+                + SqlText(e.Item.Cells[i].Text) + "';"
                 + "delete from penalty_person where penalty_id = '"
-                + SqlText(((TableRow)e.Item).Cells[i].Text) + "' ";
+                + SqlText(e.Item.Cells[i].Text) + "' ";
             UserInfo.SCICDB.ExeSql(SQL);
         }
         #endregion

@@ -222,7 +222,7 @@ namespace EntPerson.QyAndRy.Page
 		private void LinkButtonLook_Click(object sender, System.EventArgs e)
 		{
 
-			if(((ListControl)NONULLDropDownList_zsmc).SelectedValue=="")
+			if(NONULLDropDownList_zsmc.SelectedValue=="")
 			{
 				Label_Error.Visible=true;
 				Label_Error.Text="证书名称不能为空!";

@@ -80,7 +80,7 @@ namespace EntPerson.QyAndRy.Page
 					this.SetBtnVisible(true);
 
 				//设置文本框为不可编辑
-					SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,false);
+					SparkFunction.SetControlEnable(this.PlaceHolderTemp,false);
 
 					//如果没有审核权限
 					if(!this.objRyxzcf_DetailBLL.HasVerifyRight)
@@ -100,7 +100,7 @@ namespace EntPerson.QyAndRy.Page
 				//如果编辑或查看
 				else if(this.objRyxzcf_DetailBLL.Penalty_ID != "")
 					{
-					SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,true);
+					SparkFunction.SetControlEnable(this.PlaceHolderTemp,true);
 					//数据库表字段赋值给页面控件
 					this.objRyxzcf_DetailBLL.LoadChildControlValues(this.PlaceHolderTemp);
 					//设置GS按钮为不可用
@@ -211,7 +211,7 @@ namespace EntPerson.QyAndRy.Page
 			this.btnNew.Visible = abool;
 			this.btnSave.Visible = !abool;
 			this.btnCancel.Visible = !abool;	
-			SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,!abool);
+			SparkFunction.SetControlEnable(this.PlaceHolderTemp,!abool);
 		}
 
 		private void SetBtnVerify()
@@ -231,7 +231,7 @@ namespace EntPerson.QyAndRy.Page
 		private void btnNew_Click(object sender, System.EventArgs e)
 		{
 			//设置页面文本框可编辑
-			SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,true);
+			SparkFunction.SetControlEnable(this.PlaceHolderTemp,true);
 			//将页面控件值清空
 			SparkFunction.PutNullToControls(this.PlaceHolderTemp);
 			//设置按钮为可编状态，按钮状态为false
@@ -254,7 +254,7 @@ namespace EntPerson.QyAndRy.Page
 			//清空页面文本框
 			SparkFunction.PutNullToControls(this.PlaceHolderTemp);
 			//设置文本框不可编辑
-			SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,false);
+			SparkFunction.SetControlEnable(this.PlaceHolderTemp,false);
 			SetBtnVisible(true);
 			this.Response.Write("<script>location='Ryxzcf_Detail.aspx?RyType=" + HttpUtility.UrlEncode(Convert.ToString(Request["RYTYPE"])) + "&Enterprise_ID=" +  HttpUtility.UrlEncode(Convert.ToString(this.objRyxzcf_DetailBLL.EnterpriseID)) + "&Person_ID=" + HttpUtility.UrlEncode(Convert.ToString(this.objRyxzcf_DetailBLL.PersonID)) + "';</script>");
 
