@@ -496,11 +496,11 @@ namespace EntPerson.QyAndRy.BLL
 			for(int i = 0; i < itemCounter; i ++)
 			{
 				//获得checkbox的文本
-				System.Web.UI.WebControls.CheckBox myTextLabel = (System.Web.UI.WebControls.CheckBox)MyDataGrid.Items[i].FindControl("_CheckBox_glzs_bz");
+				System.Web.UI.WebControls.CheckBox myCheckBox = (System.Web.UI.WebControls.CheckBox)MyDataGrid.Items[i].FindControl("_CheckBox_glzs_bz");
 
 				//取到现在checkbox的值
 				bool checkedStatus;//状态
-				checkedStatus = myTextLabel.Checked;
+				checkedStatus = myCheckBox.Checked;
 
 				//得到inner_ID
 				string inner_ID = (MyDataGrid.Items[i].Cells[1]).Text ; 

@@ -303,48 +303,48 @@ namespace EntPerson.QyAndRy.BLL
 			const string YLLH = "YLLH";
 			const string GLJS = "GLJS";
 			const string ZCRY = "ZCRY";
-            string m_qyName = string.Empty ; 
+            string qyName = string.Empty ; 
            
             switch (QyLxURL)
             {
                 case SZQY :
-                    m_qyName = "市政施工企业";
+                    qyName = "市政施工企业";
                     break;
                 case FJQY :
-                    m_qyName   = "建筑施工企业";
+                    qyName   = "建筑施工企业";
                     break;
                 case JLQY :
-                    m_qyName   = "监理企业";
+                    qyName   = "监理企业";
                     break;
                 case KCQY :
-                    m_qyName   = "勘察企业";
+                    qyName   = "勘察企业";
                     break;
                 case SJQY :
-                    m_qyName   = "设计企业";
+                    qyName   = "设计企业";
                     break;
                 case ZJZX :
-                    m_qyName  = "造价咨询企业";
+                    qyName  = "造价咨询企业";
                     break;
                 case ZBDL :
-                    m_qyName = "招标代理机构";
+                    qyName = "招标代理机构";
                     break ;
                 case JCJG :
-                    m_qyName = "检测机构";
+                    qyName = "检测机构";
                     break ;
                 case FCQY :
-                    m_qyName = "房地产企业";
+                    qyName = "房地产企业";
                     break ;
                 case YLLH :
-                    m_qyName = "园林绿化企业";
+                    qyName = "园林绿化企业";
                     break ;
                 case GLJS :
-                    m_qyName = "人员情况";
+                    qyName = "人员情况";
                     break;
 				case ZCRY :
-					m_qyName = "注册人员";
+					qyName = "注册人员";
 					break;
 			}	
-            return m_qyName ;
+            return qyName ;
         }
 
         /// <summary>

@@ -100,14 +100,14 @@ namespace EntPerson.QyAndRy.BLL
 		{
 			string sql = " select Max(prize_id) as MaxPrizdID from pjpyqkb";
 			
-			string WorkerId = SparkFunction2.CheckNullToEmpty(this.UserInfo.SCICDB.ExeSqlForString(sql));
-			if(WorkerId == "")
+			string maxPrizeId = SparkFunction2.CheckNullToEmpty(this.UserInfo.SCICDB.ExeSqlForString(sql));
+			if(maxPrizeId == "")
 			{
 				return "1";
 			}
 			else
 			{
-				return Convert.ToString(int.Parse(WorkerId) + 1);
+				return Convert.ToString(int.Parse(maxPrizeId) + 1);
 			}
 
 		}

@@ -119,7 +119,7 @@ namespace EntPerson.QyAndRy.BLL
 		/// numeric strings or int.Parse throws. Two saves running at once can read the same
 		/// maximum.
 		/// </summary>
-		private string GetPrizeId()
+		private string GetPenaltyId()
 		{
 			string maxNoSql;
 			string tmp ;
@@ -234,7 +234,7 @@ namespace EntPerson.QyAndRy.BLL
 			
 			// The id is worked out before validation, so a failed validation still costs the
 			// max-id query.
-			maxNo = this.GetPrizeId();
+			maxNo = this.GetPenaltyId();
 
 			msgValidate = SparkFunction2.CheckNull(parentControl);
 

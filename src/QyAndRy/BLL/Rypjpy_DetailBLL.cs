@@ -99,9 +99,9 @@ namespace EntPerson.QyAndRy.BLL
         private string GetPrizeId()
         {
             string sql = "select Max(prize_id) as MaxPrizdID from pjpyqkb";
-            string m_PrizeId = SparkFunction2.CheckNullToEmpty(UserInfo.SCICDB.ExeSqlForString(sql));
-            if (m_PrizeId == "") return "1";
-            else return Convert.ToString(Int32.Parse(m_PrizeId) + 1);
+            string maxPrizeId = SparkFunction2.CheckNullToEmpty(UserInfo.SCICDB.ExeSqlForString(sql));
+            if (maxPrizeId == "") return "1";
+            else return Convert.ToString(Int32.Parse(maxPrizeId) + 1);
         }
 
         // 函数功能：根据DataGrid中单元格中的数据更新项目的公示状态
@@ -120,19 +120,19 @@ namespace EntPerson.QyAndRy.BLL
             {
                 CheckBox cb = (CheckBox)MyDataGrid.Items[i].FindControl("_CheckBox_sfgs_bz");
                 bool check_bz = cb.Checked;
-                string person_id = MyDataGrid.Items[i].Cells[2].Text;
-                sql = "select sfgs_bz from pjpyqkb where prize_id='" + SqlEscape(person_id) + "';";
+                string prize_id = MyDataGrid.Items[i].Cells[2].Text;
+                sql = "select sfgs_bz from pjpyqkb where prize_id='" + SqlEscape(prize_id) + "';";
                 ds = userInfo.SCICDB.ExeSqlForDataSet(sql, "pjpyqkb");
 
                 if (ds.Tables["pjpyqkb"].Rows[0]["sfgs_bz"].ToString() != check_bz.ToString())
                 {
                     if (check_bz)
                     {
-                        sql = " update pjpyqkb set sfgs_bz = 1  where prize_id='" + SqlEscape(person_id) + "';";
+                        sql = " update pjpyqkb set sfgs_bz = 1  where prize_id='" + SqlEscape(prize_id) + "';";
                     }
                     else
                     {
-                        sql = " update pjpyqkb set sfgs_bz = 0 where prize_id='" + SqlEscape(person_id) + "';";
+                        sql = " update pjpyqkb set sfgs_bz = 0 where prize_id='" + SqlEscape(prize_id) + "';";
                     }
                     UserInfo.SCICDB.ExeSql(sql);
                 }
@@ -278,8 +278,8 @@ namespace EntPerson.QyAndRy.BLL
             {
                 CheckBox cb = (CheckBox)MyDataGrid.Items[i].FindControl("_CheckBox_pjpy_bz");
                 bool check_bz = cb.Checked;
-                string person_id = MyDataGrid.Items[i].Cells[2].Text;
-                sql = "select issue_bz from pjpyqkb where prize_id='" + SqlEscape(person_id) + "';";
+                string prize_id = MyDataGrid.Items[i].Cells[2].Text;
+                sql = "select issue_bz from pjpyqkb where prize_id='" + SqlEscape(prize_id) + "';";
                 ds = userInfo.SCICDB.ExeSqlForDataSet(sql, "pjpyqkb");
 
                 if (ds.Tables["pjpyqkb"].Rows[0]["issue_bz"].ToString() != check_bz.ToString())
@@ -288,11 +288,11 @@ namespace EntPerson.QyAndRy.BLL
 
                     if (check_bz)
                     {
-                        sql = " update pjpyqkb set issue_bz = 1,check_man = '" + SqlEscape(UserInfo.LoginName) + "',check_date = '" + DateTime.Now + "' where prize_id='" + SqlEscape(person_id) + "';";
+                        sql = " update pjpyqkb set issue_bz = 1,check_man = '" + SqlEscape(UserInfo.LoginName) + "',check_date = '" + DateTime.Now + "' where prize_id='" + SqlEscape(prize_id) + "';";
                     }
                     else
                     {
-                        sql = " update pjpyqkb set issue_bz = 0,sfgs_bz= 0 ,check_man = NULL,check_date = NULL where prize_id='" + SqlEscape(person_id) + "';";
+                        sql = " update pjpyqkb set issue_bz = 0,sfgs_bz= 0 ,check_man = NULL,check_date = NULL where prize_id='" + SqlEscape(prize_id) + "';";
                     }
                     UserInfo.SCICDB.ExeSql(sql);
                 }
