@@ -37,9 +37,9 @@ namespace EntPerson.QyAndRy.Page {
 
         private Qyjbxx_zcBLL GetQyjbxx_zcBLLObj()
         {
-            string enterprise_Iddd = SparkFunction2.CheckNullToEmpty( Request.QueryString["Enterprise_ID"] );
+            string enterprise_Id = SparkFunction2.CheckNullToEmpty( Request.QueryString["Enterprise_ID"] );
             string qyFl            = SparkFunction2.CheckNullToEmpty( Request.QueryString["QyFl"] );
-            return new Qyjbxx_zcBLL(enterprise_Iddd,qyFl);
+            return new Qyjbxx_zcBLL(enterprise_Id,qyFl);
         }
 
         private void BT_Save_Click(object sender, System.EventArgs e)

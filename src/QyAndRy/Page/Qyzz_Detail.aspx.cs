@@ -100,9 +100,9 @@ namespace EntPerson.QyAndRy.Page
                 ckb = (CheckBox) tmpControl;
                 LinkButton btnDel = new LinkButton();
                 HyperLink hlkEdit = new HyperLink();
-                Control tmpControlForCKD = e.Item.FindControl("HyperLink_Edit");
+                Control tmpControlForHlkEdit = e.Item.FindControl("HyperLink_Edit");
                 Control tmpControlForBtnDelOrView = e.Item.FindControl("LinkButton_Delete");
-                hlkEdit = (HyperLink) tmpControlForCKD;
+                hlkEdit = (HyperLink) tmpControlForHlkEdit;
                 btnDel = (LinkButton) tmpControlForBtnDelOrView;
                 if (!this.objQyzz_DetailBLL.HasVerifyRight)
                 {

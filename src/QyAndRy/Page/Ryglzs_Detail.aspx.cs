@@ -144,11 +144,11 @@ namespace EntPerson.QyAndRy.Page
 
                 System.Web.UI.WebControls.LinkButton lcLinkButtonDel = new System.Web.UI.WebControls.LinkButton();
                 HyperLink lcHyperLink_Edit = new HyperLink();
-                Control lcColDel = e.Item.FindControl("HyperLink_Edit");
-                Control lcColEdit = e.Item.FindControl("LinkButton_Delete");
+                Control lcColEdit = e.Item.FindControl("HyperLink_Edit");
+                Control lcColDel = e.Item.FindControl("LinkButton_Delete");
 
-                lcHyperLink_Edit = (HyperLink)lcColDel;
-                lcLinkButtonDel = (LinkButton)lcColEdit;
+                lcHyperLink_Edit = (HyperLink)lcColEdit;
+                lcLinkButtonDel = (LinkButton)lcColDel;
 
                 if (objRyglzs_DetailBLL.HasVerifyRight == false)
                     lcCheckBox.Enabled = false;

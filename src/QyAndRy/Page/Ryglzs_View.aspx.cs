@@ -92,7 +92,7 @@ namespace EntPerson.QyAndRy.Page
             objQyAndRyUserView = new EntPerson.QyAndRy.BLL.QyAndRyUserView(strQyType, strPerson_ID, string.Empty, strRyType);
             ryName = this.objQyAndRyUserView.SCICDB.ExeSqlForString(
                 "select Name from ryjbqkb where Person_ID='" + strPerson_ID.Replace("'", "''") + "'");
-            string strporderId = "select * from ryglzsb where Person_ID  = '" + strPerson_ID.Replace("'", "''") + "'";
+            string strListSql = "select * from ryglzsb where Person_ID  = '" + strPerson_ID.Replace("'", "''") + "'";
             sqlStr = "select * from ryglzsb where InnerNo = '" + InnerNo.Replace("'", "''") + "'";
 
             DataSet objQyDs = new DataSet();
@@ -109,7 +109,7 @@ namespace EntPerson.QyAndRy.Page
 
                     this.dr = objQyDs.Tables["ryglzsb"].Rows[0];
                     SparkFunction2.BindPowerDataGrid(objQyAndRyUserView.ConnectionStringSCIC50, 
-                                                    strporderId, MyDataGrid);
+                                                    strListSql, MyDataGrid);
                 }
                 else
                     Response.Write("<script>alert(\"您没有权限查看该信息\");window.close();</script>");               

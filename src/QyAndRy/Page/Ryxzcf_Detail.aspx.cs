@@ -141,15 +141,15 @@ namespace EntPerson.QyAndRy.Page
 				  2.管理用户查看不能更改记录，不能删除
 				*/
 
-				 CheckBox Checkbox2 = new CheckBox();
+				 CheckBox ckbVerify = new CheckBox();
 				 Control objControl;
 				objControl = e.Item.FindControl("_CheckBox_xzcf_bz");
-				 Checkbox2 = (CheckBox) objControl;
+				 ckbVerify = (CheckBox) objControl;
 				
 
-				 CheckBox Checkbox3 = new CheckBox();
+				 CheckBox ckbGs = new CheckBox();
 				objControl = e.Item.FindControl("_CheckBox_sfgs_bz");
-				 Checkbox3 = (CheckBox) objControl;
+				 ckbGs = (CheckBox) objControl;
 				
 
 				 LinkButton btn_del =new LinkButton();
@@ -165,29 +165,29 @@ namespace EntPerson.QyAndRy.Page
 				//限制没有审核权限时的审核示意字段不可以选
 				if( false == this.objRyxzcf_DetailBLL.HasVerifyRight)
 				{
-					Checkbox2.Enabled = false;
-					Checkbox3.Enabled = false;
+					ckbVerify.Enabled = false;
+					ckbGs.Enabled = false;
 				}
 
-				if(Checkbox2.Checked)
+				if(ckbVerify.Checked)
 				{
 					if(this.objRyxzcf_DetailBLL.UserInfo.LoginType=="管理用户")
 					{
 						btn_del.Enabled = false;
-						Checkbox3.Enabled = true;
+						ckbGs.Enabled = true;
 					}
 					else
 					{
 						btn_del.Enabled = false;
 						lb_edit.Enabled = false;
-						Checkbox3.Enabled = false;
+						ckbGs.Enabled = false;
 						
 					}
 				}
 				else
 				{
 					
-					Checkbox3.Enabled = false;
+					ckbGs.Enabled = false;
 					btn_del.Attributes.Add("onclick", "javascript:return confirm('确定删除吗?');");
 				}
 			}
