@@ -56,8 +56,7 @@ namespace EntPerson.QyAndRy.BLL
 			else
 			{
 				string sql = "select qyType from qyjbqkb where LoginName ='" + (userName == null ? null : userName.Replace("'", "''")) + "'";
-				string result = m_scic.ExeSqlForString(sql);
-				m_userType = result;
+				m_userType = m_scic.ExeSqlForString(sql);
 			}
 		}
 		#endregion

@@ -123,7 +123,6 @@ namespace EntPerson.QyAndRy.BLL
 
         public string GetPrimaryQuery()
         {
-            string tmpSql = string.Empty;
             if (UserInfo.LoginType == "管理用户")
             {
                 return AdminQuery();

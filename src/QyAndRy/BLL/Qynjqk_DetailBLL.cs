@@ -64,9 +64,7 @@ namespace EntPerson.QyAndRy.BLL
 
 		public string GetBindSql()
 		{
-			string sql= "select * from qyglzsb where Enterprise_ID = '" + SqlEscape(EnterpriseID) + "'";
-
-			return sql;
+			return "select * from qyglzsb where Enterprise_ID = '" + SqlEscape(EnterpriseID) + "'";
 		}
 
 		private void GetHasEditRight()

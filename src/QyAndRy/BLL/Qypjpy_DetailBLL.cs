@@ -59,9 +59,7 @@ namespace EntPerson.QyAndRy.BLL
 
 		public string GetBindSql()
 		{
-			string sql = "select pjpyqkb.* from pjpyqkb,prize_enterp where pjpyqkb.prize_id = prize_enterp.prize_id and prize_enterp.Enterprise_ID = '" + SqlEscape(this.EnterpriseID) + "'";
-
-			return sql;
+			return "select pjpyqkb.* from pjpyqkb,prize_enterp where pjpyqkb.prize_id = prize_enterp.prize_id and prize_enterp.Enterprise_ID = '" + SqlEscape(this.EnterpriseID) + "'";
 		}
 
 		private void GetHasEditRight()

@@ -70,9 +70,7 @@ namespace EntPerson.QyAndRy.BLL
 		/// </summary>
 		public string GetBindSql()
 		{
-			string sql;
-			sql = "select xzcfqkb.* from xzcfqkb,penalty_enterp where xzcfqkb.penalty_id = penalty_enterp.penalty_id and (xzcfqkb.itm_number=''or xzcfqkb.itm_number is null )and penalty_enterp.Enterprise_ID = '" + SqlQuote(this.EnterpriseID) + "'";
-			return sql;
+			return "select xzcfqkb.* from xzcfqkb,penalty_enterp where xzcfqkb.penalty_id = penalty_enterp.penalty_id and (xzcfqkb.itm_number=''or xzcfqkb.itm_number is null )and penalty_enterp.Enterprise_ID = '" + SqlQuote(this.EnterpriseID) + "'";
 		}
 
 		/// <summary>
@@ -123,7 +121,6 @@ namespace EntPerson.QyAndRy.BLL
 		{
 			string maxNoSql;
 			string tmp ;
-			string maxNo;
 			maxNoSql = "select Max(penalty_id) as MaxPenaltyId from xzcfqkb";
 			tmp = SparkFunction2.CheckNullToEmpty(UserInfo.SCICDB.ExeSqlForString(maxNoSql));
 			if(tmp=="")
@@ -131,8 +128,7 @@ namespace EntPerson.QyAndRy.BLL
 			else 
 				tmp=System.Convert.ToString(int.Parse(tmp)+1);
 
-			maxNo = tmp;
-			return maxNo ;
+			return tmp ;
 		}
 
 		/// <summary>

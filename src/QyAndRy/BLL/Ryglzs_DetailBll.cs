@@ -144,8 +144,7 @@ namespace EntPerson.QyAndRy.BLL
 
 		public string GetBindSql()
 		{
-			string sqlStr = "select * from ryglzsb where Person_ID = '" + EscapeSql(this.PersonID) + "'";
-			return sqlStr;
+			return "select * from ryglzsb where Person_ID = '" + EscapeSql(this.PersonID) + "'";
 		}
 		
 		private void GetHasEditRight()

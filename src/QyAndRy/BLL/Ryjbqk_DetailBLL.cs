@@ -168,7 +168,6 @@ namespace EntPerson.QyAndRy.BLL
 		
 		private string GetRyNum(string rylxStr)
 		{
-			string myParentNode = ConfigurationSettings.AppSettings["ParentNode"];
 			string myNodeId = ConfigurationSettings.AppSettings["NodeID"];
 			string reNum = myNodeId + rylxStr;
 			string sqlStr;

@@ -129,8 +129,6 @@ namespace EntPerson.QyAndRy.BLL
         /// <returns></returns>
         public string GetPrimaryQuery()
         {
-            string query = string.Empty;
-
             if (UserInfo.LoginType == "管理用户")
             {
                 return AdminQuery();
@@ -154,7 +152,6 @@ namespace EntPerson.QyAndRy.BLL
         {
             string result = string.Empty;
             string rytype = string.Empty;
-            string query = string.Empty;
             rytype = RyLxURL;
 
             if (UserInfo.LoginType == "管理用户")
