@@ -181,71 +181,47 @@ namespace EntPerson.QyAndRy.BLL
 
         public string qyTypeName()
         {
-            Hashtable hashTable = new Hashtable(20, 0.5F);
-            hashTable.Add("SZQY", 0);
-            hashTable.Add("FJQY", 1);
-            hashTable.Add("JLQY", 2);
-            hashTable.Add("KCQY", 3);
-            hashTable.Add("SJQY", 4);
-            hashTable.Add("ZJZX", 5);
-            hashTable.Add("ZBDL", 6);
-            hashTable.Add("JCJG", 7);
-            hashTable.Add("FCQY", 8);
-            hashTable.Add("YLLH", 9);
-            hashTable.Add("GLQY", 10);
-            hashTable.Add("QTQY", 11);
-            hashTable.Add("24A", 12);
-            hashTable.Add("06A", 13);
-            hashTable.Add("00A", 14);
-            hashTable.Add("04A", 15);
-            hashTable.Add("19A", 16);
-
-            if (QyLxURL == null || !hashTable.ContainsKey(QyLxURL))
+            switch (QyLxURL)
             {
-                return string.Empty;
-            }
-
-            switch ((int)hashTable[QyLxURL])
-            {
-                case 0:
+                case "SZQY":
                     return "市政施工企业";
-                case 1:
+                case "FJQY":
                     return "房建施工企业";
-                case 2:
+                case "JLQY":
                     return "监理企业";
-                case 3:
+                case "KCQY":
                     return "勘察企业";
-                case 4:
+                case "SJQY":
                     return "设计企业";
-                case 5:
+                case "ZJZX":
                     return "造价咨询企业";
-                case 6:
+                case "ZBDL":
                     return "招投标代理机构";
-                case 7:
+                case "JCJG":
                     return "检测机构";
-                case 8:
+                case "FCQY":
                     return "房地产企业";
-                case 9:
+                case "YLLH":
                     return "园林绿化企业";
-                case 10:
+                case "GLQY":
                     return "工程勘察零星业务待备案企业";
-                case 11:
+                case "QTQY":
                     return "拆房迁移清理企业";
 
-                case 12:
+                case "24A":
                     return "管廊企业";
 
-                case 13:
+                case "06A":
                     return "供热企业";
 
 
-                case 14:
+                case "00A":
                     return "燃气企业";
 
-                case 15:
+                case "04A":
                     return "供水企业";
 
-                case 16:
+                case "19A":
                     return "建筑施工企业";
             }
             return string.Empty;
