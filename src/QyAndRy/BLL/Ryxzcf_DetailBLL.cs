@@ -303,12 +303,12 @@ namespace EntPerson.QyAndRy.BLL
             // int.Parse throws if the stored maximum is not an integer, and two saves at the same
             // moment can get the same id.
             string strSql = "select Max(penalty_id) as MaxPenaltyID from xzcfqkb";
-            string pkiD = SparkFunction2.CheckNullToEmpty(UserInfo.SCICDB.ExeSqlForString(strSql));
+            string maxPenaltyId = SparkFunction2.CheckNullToEmpty(UserInfo.SCICDB.ExeSqlForString(strSql));
             // An empty table yields an empty result, which starts numbering at "1".
-            if (pkiD == "")
+            if (maxPenaltyId == "")
                 return "1";
             else
-                return Convert.ToString(int.Parse(pkiD) + 1);
+                return Convert.ToString(int.Parse(maxPenaltyId) + 1);
         }
         /// <summary>
         /// 载入有关本页面的控件的显示值
