@@ -59,9 +59,7 @@ namespace EntPerson.QyAndRy.BLL
 
 		public string GetBindSql()
 		{
-			string sql = "select pjpyqkb.* from pjpyqkb,prize_enterp where pjpyqkb.prize_id = prize_enterp.prize_id and prize_enterp.Enterprise_ID = '" + SqlEscape(this.EnterpriseID) + "'";
-
-			return sql;
+			return "select pjpyqkb.* from pjpyqkb,prize_enterp where pjpyqkb.prize_id = prize_enterp.prize_id and prize_enterp.Enterprise_ID = '" + SqlEscape(this.EnterpriseID) + "'";
 		}
 
 		private void GetHasEditRight()
@@ -100,14 +98,14 @@ namespace EntPerson.QyAndRy.BLL
 		{
 			string sql = " select Max(prize_id) as MaxPrizdID from pjpyqkb";
 			
-			string WorkerId = SparkFunction2.CheckNullToEmpty(this.UserInfo.SCICDB.ExeSqlForString(sql));
-			if(WorkerId == "")
+			string maxPrizeId = SparkFunction2.CheckNullToEmpty(this.UserInfo.SCICDB.ExeSqlForString(sql));
+			if(maxPrizeId == "")
 			{
 				return "1";
 			}
 			else
 			{
-				return Convert.ToString(int.Parse(WorkerId) + 1);
+				return Convert.ToString(int.Parse(maxPrizeId) + 1);
 			}
 
 		}

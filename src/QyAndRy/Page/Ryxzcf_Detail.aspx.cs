@@ -80,7 +80,7 @@ namespace EntPerson.QyAndRy.Page
 					this.SetBtnVisible(true);
 
 				//设置文本框为不可编辑
-					SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,false);
+					SparkFunction.SetControlEnable(this.PlaceHolderTemp,false);
 
 					//如果没有审核权限
 					if(!this.objRyxzcf_DetailBLL.HasVerifyRight)
@@ -100,7 +100,7 @@ namespace EntPerson.QyAndRy.Page
 				//如果编辑或查看
 				else if(this.objRyxzcf_DetailBLL.Penalty_ID != "")
 					{
-					SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,true);
+					SparkFunction.SetControlEnable(this.PlaceHolderTemp,true);
 					//数据库表字段赋值给页面控件
 					this.objRyxzcf_DetailBLL.LoadChildControlValues(this.PlaceHolderTemp);
 					//设置GS按钮为不可用
@@ -141,15 +141,15 @@ namespace EntPerson.QyAndRy.Page
 				  2.管理用户查看不能更改记录，不能删除
 				*/
 
-				 CheckBox Checkbox2 = new CheckBox();
+				 CheckBox ckbVerify = new CheckBox();
 				 Control objControl;
 				objControl = e.Item.FindControl("_CheckBox_xzcf_bz");
-				 Checkbox2 = (CheckBox) objControl;
+				 ckbVerify = (CheckBox) objControl;
 				
 
-				 CheckBox Checkbox3 = new CheckBox();
+				 CheckBox ckbGs = new CheckBox();
 				objControl = e.Item.FindControl("_CheckBox_sfgs_bz");
-				 Checkbox3 = (CheckBox) objControl;
+				 ckbGs = (CheckBox) objControl;
 				
 
 				 LinkButton btn_del =new LinkButton();
@@ -165,29 +165,29 @@ namespace EntPerson.QyAndRy.Page
 				//限制没有审核权限时的审核示意字段不可以选
 				if( false == this.objRyxzcf_DetailBLL.HasVerifyRight)
 				{
-					Checkbox2.Enabled = false;
-					Checkbox3.Enabled = false;
+					ckbVerify.Enabled = false;
+					ckbGs.Enabled = false;
 				}
 
-				if(Checkbox2.Checked)
+				if(ckbVerify.Checked)
 				{
 					if(this.objRyxzcf_DetailBLL.UserInfo.LoginType=="管理用户")
 					{
 						btn_del.Enabled = false;
-						Checkbox3.Enabled = true;
+						ckbGs.Enabled = true;
 					}
 					else
 					{
 						btn_del.Enabled = false;
 						lb_edit.Enabled = false;
-						Checkbox3.Enabled = false;
+						ckbGs.Enabled = false;
 						
 					}
 				}
 				else
 				{
 					
-					Checkbox3.Enabled = false;
+					ckbGs.Enabled = false;
 					btn_del.Attributes.Add("onclick", "javascript:return confirm('确定删除吗?');");
 				}
 			}
@@ -211,7 +211,7 @@ namespace EntPerson.QyAndRy.Page
 			this.btnNew.Visible = abool;
 			this.btnSave.Visible = !abool;
 			this.btnCancel.Visible = !abool;	
-			SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,!abool);
+			SparkFunction.SetControlEnable(this.PlaceHolderTemp,!abool);
 		}
 
 		private void SetBtnVerify()
@@ -231,7 +231,7 @@ namespace EntPerson.QyAndRy.Page
 		private void btnNew_Click(object sender, System.EventArgs e)
 		{
 			//设置页面文本框可编辑
-			SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,true);
+			SparkFunction.SetControlEnable(this.PlaceHolderTemp,true);
 			//将页面控件值清空
 			SparkFunction.PutNullToControls(this.PlaceHolderTemp);
 			//设置按钮为可编状态，按钮状态为false
@@ -254,7 +254,7 @@ namespace EntPerson.QyAndRy.Page
 			//清空页面文本框
 			SparkFunction.PutNullToControls(this.PlaceHolderTemp);
 			//设置文本框不可编辑
-			SparkFunction.SetControlEnable((Control)this.PlaceHolderTemp,false);
+			SparkFunction.SetControlEnable(this.PlaceHolderTemp,false);
 			SetBtnVisible(true);
 			this.Response.Write("<script>location='Ryxzcf_Detail.aspx?RyType=" + HttpUtility.UrlEncode(Convert.ToString(Request["RYTYPE"])) + "&Enterprise_ID=" +  HttpUtility.UrlEncode(Convert.ToString(this.objRyxzcf_DetailBLL.EnterpriseID)) + "&Person_ID=" + HttpUtility.UrlEncode(Convert.ToString(this.objRyxzcf_DetailBLL.PersonID)) + "';</script>");
 
